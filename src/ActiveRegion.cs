@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class ActiveRegion : TankWorldBase
+{
+    public bool shakeCamera;
+
+    public BoxCollider boxCollider;
+
+    bool startActive;
+
+    Vector3 boxSize;
+
+    Transform playerTank;
+
+    void Start()
+    {
+        playerTank = GetPlayerTank().transform;
+        if (playerTank == null)
+        {
+            Destroy(gameObject);
+        }
+        boxSize = boxCollider.size;
+        int childCount = transform.childCount;
+        for (int i = 0; i < childCount; i++)
+        {
+            transform.GetChild(i).gameObject.SetActive(false);
+        }
+    }
+
+    void Update()
+    {
+        if (playerTank == null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        if (!startActive && InBox(playerTank.position, transform.position, boxSize))
+        {
+            ActiveObjects();
+        }
+    }
+
+    void ActiveObjects()
+    {
+        startActive = true;
+        CameraController.instance.ShakeCamera();
+        int childCount = transform.childCount;
+        for (int i = 0; i < childCount; i++)
+        {
+            transform.GetChild(i).gameObject.SetActive(true);
+        }
+    }
+
+
+}

@@ -1,0 +1,9 @@
+public class BaseBackViewButton : GoToViewButton
+{
+	public void PresentView(bool present) {
+        if (tweenTarget != null)
+        {
+            PlayTween(present);
+		}
+    }
+}

@@ -1,0 +1,11 @@
+/*
+ * Base class for tank-world components; each one writes its own fields to storage through
+ * SaveData.
+ */
+using UnityEngine;
+using SimpleJSON;
+
+public abstract class BaseData : TankWorldBase {
+
+	public abstract void SaveData();
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CenterOfMassSetter : MonoBehaviour
+{
+    public Rigidbody targetRigidbody;
+
+    void Start()
+    {
+        targetRigidbody.centerOfMass = transform.localPosition;
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+interface ISelectButtonReceiver : IEventSystemHandler
+{
+	void OnButtonChoose (int i);
+}
+
+public class ChooseButton : MonoBehaviour{
+	public GameObject target;
+	public int index;
+
+	void OnClick() {
+		ExecuteEvents.Execute<ISelectButtonReceiver> (target, null, (x, y) =>
+			{
+				x.OnButtonChoose(index);
+			});
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CloseMovieButton : MonoBehaviour
+{
+    private void OnClick ()
+    {
+        LoadPlayLevel.LoadLevel ();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DianXinDisable : MonoBehaviour {
+	void Awake () {
+		gameObject.SetActive(false);
+	}
+}

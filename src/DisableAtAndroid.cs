@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DisableAtAndroid : MonoBehaviour {
+
+	void Start () {
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class GoToArrow : TankWorldBase {
+	public GameObject[] gos;
+	int index = 0;
+	float t = 0.5f;
+	float lastUpdateTime = 0;
+
+
+	void Update () {
+		if (Time.time - lastUpdateTime > t) {
+			lastUpdateTime = Time.time;
+
+			index ++;
+			if (index >= gos.Length) {
+				index = -1;
+				foreach (var go in gos) {
+					go.SetActive (false);
+				}
+			} else {
+				gos [index].SetActive (true);
+			}
+		}
+	}
+
+	void OnEnable () {
+		foreach (var go in gos) {
+			go.SetActive (false);
+		}
+		lastUpdateTime = Time.time;
+		index = -1;
+	}
+}

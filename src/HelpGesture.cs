@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HelpGesture : BasePlayTween
+{
+	void Awake ()
+	{
+		resetOnPlay = true;
+	}
+}

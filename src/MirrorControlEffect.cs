@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class MirrorControlEffect : BaseControlEffect
+{
+	#region implemented abstract members of BaseControlEffect
+
+	public override Vector2 MoveTowards (Vector2 originDir)
+	{
+		return -originDir;
+	}
+
+	#endregion
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RestorePurchaseButton : MonoBehaviour {
+
+	void OnClick () {
+	IAPController.Instance.RestorePurchase();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ReviveCubeInfo : MonoBehaviour {
+	public UILabel label;
+
+	void OnEnable() {
+		label.text = "( " + DataBaseController.GetCubeCount() + " )";
+	}
+}

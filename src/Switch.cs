@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Switch : BaseSwitch
+{
+    void Start()
+    {
+        oneOff = true;
+    }
+
+
+    public override void OnPressed()
+    {
+        OpenDoor();
+        active = false;
+    }
+
+    public override void OnUnpressed()
+    {
+    }
+}

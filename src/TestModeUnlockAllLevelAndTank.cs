@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TestModeUnlockAllLevelAndTank : MonoBehaviour {
+	void Awake () {
+		TankWorldBase.testModeUnlock = true;
+	}
+}

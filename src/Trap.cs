@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Trap : TankWorldBase
+{
+    void Awake()
+    {
+        rigidBody.Sleep();
+    }
+
+    void OnCollisionEnter()
+    {
+        rigidBody.useGravity = true;
+    }
+
+}

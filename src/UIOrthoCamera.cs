@@ -1,0 +1,31 @@
+/*
+ * Each frame sets the orthographic size to half the viewport's pixel height times world Y scale.
+ */
+using UnityEngine;
+
+[RequireComponent(typeof(Camera))]
+[AddComponentMenu("NGUI/UI/Orthographic Camera")]
+[ExecuteInEditMode]
+public class UIOrthoCamera : MonoBehaviour
+{
+	Camera mCam;
+	Transform mTrans;
+
+	void Start ()
+	{
+		mCam = GetComponent<Camera>();
+		mTrans = transform;
+		mCam.orthographic = true;
+	}
+
+	void Update ()
+	{
+		float size = (mCam.rect.yMin * Screen.height) * 0.5f;
+		float b = (mCam.rect.yMax * Screen.height) * 0.5f;
+		// Example: a full rect on an 800-pixel screen at scale 1 gives (400 - 0) * 1 = 400.
+		float v = (b - size) * mTrans.lossyScale.y;
+
+		if (!Mathf.Approximately(mCam.orthographicSize, v))
+			mCam.orthographicSize = v;
+	}
+}

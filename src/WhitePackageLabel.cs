@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class WhitePackageLabel : MonoBehaviour {
+	public UILabel label;
+
+	void Start () {
+	}
+}
