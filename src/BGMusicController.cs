@@ -99,7 +99,7 @@ public class BGMusicController : TankWorldBase {
 				homeSceneSound.Play();
 				PlayGameSceneMusic(false);
 			}
-			if (sceneType == SceneType.StageSelect || sceneType == SceneType.RandomScene || 
+			if (sceneType == SceneType.MissionScene || sceneType == SceneType.RandomScene || 
 			         sceneType == SceneType.TeachScene || sceneType == SceneType.ShowSkillScene || sceneType == SceneType.InfinityScene)// 如果不为主界面，播放游戏场景背景音乐，暂停主界面背景背景音乐
 			{
 				// A playlist that is already running keeps its current track through scene changes

@@ -3,7 +3,6 @@
  * SaveData.
  */
 using UnityEngine;
-using SimpleJSON;
 
 public abstract class BaseData : TankWorldBase {
 

@@ -47,7 +47,7 @@ public class BasePlayTween : TankWorldBase{
 	}
 	
 	#region playtween
-	public virtual void PlayTween(bool forward){	
+	public virtual void PlayTween(bool forward = true){	
 		isPlaying = true;
 		mActive = 0;
         tweenTarget.SetActive(true);

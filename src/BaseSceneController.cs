@@ -6,6 +6,7 @@ public class BaseSceneController : TankWorldBase
     public static SystemEventController seCtrl;
     public static BGMusicController bgCtrl;
     public static QualityController qualityController;
+    public static TimeCDController timeCDController;
     protected virtual void Start() {
         if (dc == null) {
             dc = DataController.SharedDataController;
@@ -18,6 +19,10 @@ public class BaseSceneController : TankWorldBase
         }
         if (qualityController == null) {
             qualityController = QualityController.SharedQualityController;
+        }
+        if (timeCDController == null) {
+            timeCDController = new GameObject("TimeCDController").AddComponent<TimeCDController>();
+            DontDestroyOnLoad(timeCDController.gameObject);
         }
     }
 

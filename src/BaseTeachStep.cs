@@ -117,6 +117,13 @@ public class BaseTeachStep : TankWorldBase
         }
     }
 
+    public virtual void OnTap ()
+    {
+        if (finishWay == FinishWay.OnReceiveTap) {
+            OnFinish ();
+        }
+    }
+
     private void OnNoChildren ()
     {
         if (finishWay == FinishWay.OnNoChildren) {

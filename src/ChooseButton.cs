@@ -1,11 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-interface ISelectButtonReceiver : IEventSystemHandler
-{
-	void OnButtonChoose (int i);
-}
-
 public class ChooseButton : MonoBehaviour{
 	public GameObject target;
 	public int index;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleDateTime;
 
 public class DailyBonusController : TankWorldBase {
 
@@ -59,7 +58,7 @@ public class DailyBonusController : TankWorldBase {
         //max is 6, cause 7 days 0 - 6
         if (currentContinuousLogDay <= 6)
         {
-            if (intervalDay == 1)
+            if (intervalDay == 1 && currentContinuousLogDay < 6)
             {
                 // If pass 1 day, meaning login today, then you can get the bonus.
                 DataBaseController.SetDailyBonusContinuousLogDay(currentContinuousLogDay + 1);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleDateTime;
 
 public class DailyBonusTest : MonoBehaviour {
 

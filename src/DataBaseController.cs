@@ -153,7 +153,7 @@ public class DataBaseController
         return GetBool(strNewComerPack);
     }
 
-    public static void SetCurrency(string currency, bool append)
+    public static void SetCurrency(string currency, bool append = false)
     {
         if (append && HasKey(strCurrency))
         {
@@ -179,7 +179,7 @@ public class DataBaseController
         }
     }
 
-    public static void SetIAPPrice(string pid, string price, bool append)
+    public static void SetIAPPrice(string pid, string price, bool append = false)
     {
         var key = "IAP_" + pid;
         if (append && HasKey(key))
@@ -275,7 +275,7 @@ public class DataBaseController
         return GetBool(key);
     }
 
-    public static void SetStageUnlocked(int stage, bool unlocked, bool append)
+    public static void SetStageUnlocked(int stage, bool unlocked, bool append = false)
     {
         var key = strStage + stage + strUnlocked;
         if (append && HasKey(key))
@@ -285,7 +285,7 @@ public class DataBaseController
         SetBool(key, unlocked);
     }
 
-    public static void SetStageLevelUnlocked(int stage, int level, bool unlocked, bool append)
+    public static void SetStageLevelUnlocked(int stage, int level, bool unlocked = true, bool append = false)
     {
         var key = strStage + stage + strLevel +  level + strUnlocked;
         if (append && HasKey(key))
@@ -308,7 +308,7 @@ public class DataBaseController
         }
     }
 
-    public static void SetStageLevelPassed(int stage, int level, bool passed)
+    public static void SetStageLevelPassed(int stage, int level, bool passed = true)
     {
         var key = strStage + stage + strLevel + level + strPassed;
         SetBool(key, passed);
@@ -339,7 +339,7 @@ public class DataBaseController
         return GetBool(strStage + stage + strLevel + level + strGotCube);
     }
 
-    public static void SetStageLevelGotCube(int stage, int level, bool got, bool append)
+    public static void SetStageLevelGotCube(int stage, int level, bool got, bool append = false)
     {
         var key = strStage + stage + strLevel + level + strGotCube;
         if (append && HasKey(key))
@@ -358,7 +358,7 @@ public class DataBaseController
         return GetBool(tankType.ToString() + strUnlocked);
     }
 
-    public static void SetTankUnlocked(TankType tankType, bool unlocked, bool append)
+    public static void SetTankUnlocked(TankType tankType, bool unlocked = true, bool append = false)
     {
         var key = tankType.ToString() + strUnlocked;
         if (append && HasKey(key))
@@ -387,7 +387,7 @@ public class DataBaseController
         return GetInt(key);
     }
 
-    public static void SetTankPropertyLevel(TankType tankType, TankProperty tankProperty, int v, bool append)
+    public static void SetTankPropertyLevel(TankType tankType, TankProperty tankProperty, int v, bool append = false)
     {
         var key = tankType.ToString() + tankProperty.ToString();
         if (append && HasKey(key))
@@ -406,7 +406,7 @@ public class DataBaseController
         return GetBool(tankShellType.ToString() + strUnlocked);
     }
 
-    public static void SetTankShellUnlocked(TankShellType tankShellType, bool unlocked, bool append)
+    public static void SetTankShellUnlocked(TankShellType tankShellType, bool unlocked, bool append = false)
     {
         var key = tankShellType.ToString() + strUnlocked;
         if (append && HasKey(key))
@@ -425,7 +425,7 @@ public class DataBaseController
         return GetInt(strCoinCount);
     }
 
-    public static void SetCoinCount(int count, bool append)
+    public static void SetCoinCount(int count, bool append = false)
     {
         if (append && HasKey(strCoinCount))
         {
@@ -443,7 +443,7 @@ public class DataBaseController
         return GetInt(strMachineCubeCount);
     }
 
-    public static void SetCubeCount(int count, bool append)
+    public static void SetCubeCount(int count, bool append = false)
     {
         if (append && HasKey(strMachineCubeCount))
         {

@@ -42,7 +42,7 @@ public class DeadController : TankWorldBase
         Destroy(GetComponent<BaseTankBody>());
         Destroy(GetComponentInChildren<BaseTurret>());
 
-        if (deadType == DeadType.tankDead)
+        if (deadType == DeadType.DamageDead)
         {
             dFX = InstantiateResourceAndSetRoot(ResourcePath.deadFX, transform);
             dFX.GetComponent<BaseFX>().StartFX();

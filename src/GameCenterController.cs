@@ -24,35 +24,40 @@ public class GameCenterController : TankWorldBase
     {
         instance = this;
         DontDestroyOnLoad(gameObject);
+        Social.localUser.Authenticate(ProcessAuthentication);
     }
 
     public void ReportScore(long score)
 	{
-		
+		Social.ReportScore(score, leaderBoardID, HandleScoreReported);
 	}
 
     public void ShowLeaderboard()
     {
+        Social.ShowLeaderboardUI();
     }
 
     public void ReportProgress(string achievementId, double progress)
     {
-      
+        Social.ReportProgress(achievementId, progress, HandleProgressReported);
     }
 
     public void ShowAchievements()
     {
-   
+        Social.ShowAchievementsUI();
     }
 
     void ProcessAuthentication(bool success)
 	{
-		
+		if (success)
+		{
+			Social.LoadAchievements(ProcessLoadedAchievements);
+		}
 	}
 	
     void ProcessLoadedAchievements (IAchievement[] achievements)
     {
-    
+        Debug.Log("Got " + achievements.Length + " achievements");
     }
 
     void HandleProgressReported(bool success)

@@ -17,7 +17,7 @@ public class HomeIfShowPackageController : MonoBehaviour {
 		TankGasolineController.onConsumeOnceFailed += OnNoEnoughGasoline;
 
 		if (!HomeSceneController.shouldOpenDialyBonusView && !HomeSceneController.shouldOpenPurchaseVIPView) {
-			if (HomeSceneController.state == HomeSceneController.State.HomeView || HomeSceneController.state == HomeSceneController.State.GotoLevelView || HomeSceneController.state == HomeSceneController.State.GotoStageView) {
+			if (HomeSceneController.state == HomeSceneController.State.Normal || HomeSceneController.state == HomeSceneController.State.GotoLevelView || HomeSceneController.state == HomeSceneController.State.GotoStageView) {
 				CheckAndShowPackage ();
 			}
 		}

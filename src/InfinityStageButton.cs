@@ -28,7 +28,7 @@ public class InfinityStageButton : MonoBehaviour
 		if(confirm)
 		{
 			var re = PurchaseController.Purchase(new Currency(CurrencyType.Cube, 0, 1));
-			if(re == PurchaseCallBack.Purchased)
+			if(re == PurchaseCallBack.Succeed)
 			{
 				LoadInfinityScene();
 			}

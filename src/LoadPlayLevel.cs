@@ -22,7 +22,7 @@ public class LoadPlayLevel : TankWorldBase
             teachLevel = teachLevel.Remove (teachLevel.IndexOf ("Teach"));
             LoadSceneController.LoadScene (teachLevel);
         } else if (BaseSceneController.GetSceneType () == SceneType.ShowSkillScene) {
-            if (ShowTankButton.activeButtonPos == ShowTankButton.buttonPos.left) {
+            if (ShowTankButton.activeButtonPos == ShowTankButton.ButtonPos.switchTankView) {
                 HomeSceneController.state = HomeSceneController.State.GotoSwitchTankView;
                 LoadSceneController.LoadScene (SceneName.home);
             } else {

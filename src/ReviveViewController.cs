@@ -27,6 +27,7 @@ public class ReviveViewController : BaseViewController, ISelectButtonReceiver {
 	void OnDestroy() {
 		DataBaseController.onGotAReviveChance -= OnGetAChangeToRevive;
 		IAPController.onPayResume -= OnPayResume;
+		IAPController.onPurchaseFailed -= OnPurchaseFailed;
 	}
 
 	public override void PresentView (bool present)
@@ -38,6 +39,7 @@ public class ReviveViewController : BaseViewController, ISelectButtonReceiver {
 				labelLocalize.Key = "Revive2Yuan";
 				DataBaseController.onGotAReviveChance += OnGetAChangeToRevive;
 				IAPController.onPayResume += OnPayResume;
+				IAPController.onPurchaseFailed += OnPurchaseFailed;
 			} else {
 				labelLocalize.Key = "ReviveFreely";
 			}

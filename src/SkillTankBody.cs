@@ -57,7 +57,7 @@ public abstract class SkillTankBody : BaseTankBody
 
 	protected void UseSkillStatistic ()
 	{
-		if (ObjectCampType == CampType.friends) {
+		if (ObjectCampType == CampType.friendlyForce) {
 
 			GameSceneController.skillUse++;
 		}

@@ -24,6 +24,14 @@ public static class SceneName
 }
 
 
+public static class ObjectTag
+{
+	public static string player = "Player";
+	public static string playerTankSpawnRoot = "PlayerTankSpawnRoot";
+	public static string enemyTankSpawnRoot = "EnemyTankSpawnRoot";
+}
+
+
 public static class ResourcePath
 {
 	public static string tankShellRoot = "1ExplosionObject/1TankShells/";
@@ -525,7 +533,7 @@ public abstract class TankWorldBase : MonoBehaviour
         return com;
     }
 
-    static public GameObject InstantiateResourceAndSetRoot(string path, Transform root)
+    static public GameObject InstantiateResourceAndSetRoot(string path, Transform root = null)
     {
         GameObject prefab = Resources.Load<GameObject>(path);
         if( prefab == null )

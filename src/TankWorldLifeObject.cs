@@ -187,7 +187,7 @@ public class TankWorldLifeObject : TankWorldObject
 
 	public void DeadStatistic ()
 	{
-		if (ObjectCampType != CampType.friends) {
+		if (ObjectCampType != CampType.friendlyForce) {
 			GameSceneController.killCount++;
 		}
 	}
@@ -257,7 +257,7 @@ public class TankWorldLifeObject : TankWorldObject
 
 	public static void AddToList (TankWorldLifeObject o)
 	{
-		if (o.ObjectCampType == CampType.friends) {
+		if (o.ObjectCampType == CampType.friendlyForce) {
 			friendlyForcesList.Add (o);
 		} else if (o.ObjectCampType == CampType.enermy) {
 			enemysList.Add (o);
@@ -268,7 +268,7 @@ public class TankWorldLifeObject : TankWorldObject
 
 	public static void RemoveFromList (TankWorldLifeObject o)
 	{
-		if (o.ObjectCampType == CampType.friends) {
+		if (o.ObjectCampType == CampType.friendlyForce) {
 			friendlyForcesList.Remove (o);
 		} else if (o.ObjectCampType == CampType.enermy) {
 			enemysList.Remove (o);
