@@ -19,16 +19,15 @@ public class EventDelegate
 	public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
 	public EventDelegate(Callback call) { mCallback = call; target = call.Target as MonoBehaviour; methodName = call.Method.Name; }
 
-	public bool Execute()
+	public void Execute()
 	{
-		if (mCallback != null) { mCallback(); return true; }
-		if (target == null || string.IsNullOrEmpty(methodName)) return false;
+		if (mCallback != null) { mCallback(); return; }
+		if (target == null || string.IsNullOrEmpty(methodName)) return;
 		for (Type t = target.GetType(); t != null; t = t.BaseType)
 		{
 			MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-			if (m != null) { m.Invoke(target, null); return true; }
+			if (m != null) { m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null); return; }
 		}
-		return false;
 	}
 
 	public static void Add(List<EventDelegate> list, Callback callback, bool oneShot)

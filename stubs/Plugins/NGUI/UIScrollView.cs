@@ -19,7 +19,7 @@ public class UIScrollView : MonoBehaviour
 	public bool canMoveVertically { get { return movement != Movement.Horizontal; } }
 
 	// Called whenever the panel's view moves.
-	public void UpdateScrollbars() { if (onUpdateScrollBarPos != null) onUpdateScrollBarPos(); }
+	internal void UpdateScrollbars() { if (onUpdateScrollBarPos != null) onUpdateScrollBarPos(); }
 
 	internal void SpringFinished() { if (onSpringPanelFinished != null) onSpringPanelFinished(); }
 }
@@ -67,10 +67,7 @@ public class UICenterOnChild : MonoBehaviour
 	public bool useSettedMaxCound = false;
 	public int settedMaxCound = 0;
 
-	GameObject mCenteredObject;
 	bool mStarted = false;
-
-	public GameObject centeredObject { get { return mCenteredObject; } }
 
 	void Start() { mStarted = true; Recenter(); }
 	void OnEnable() { if (mStarted) Recenter(); }
@@ -99,7 +96,6 @@ public class UICenterOnChild : MonoBehaviour
 		UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
 		if (panel == null || target == null) return;
 		Move(panel, target, springStrength);
-		mCenteredObject = target.gameObject;
 		target.gameObject.SendMessage("OnWillBeCenter", SendMessageOptions.DontRequireReceiver);
 	}
 
