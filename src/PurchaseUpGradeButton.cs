@@ -11,12 +11,14 @@ public class PurchaseUpGradeButton : BasePurchaseButton
 
 		Refresh();
 		DataBaseController.onTankPropertyChanged += OnTankPropertyChanged;
+		DataBaseController.onCurrentTankChanged += OnCurrentTankChanged;
 	}
 
 	protected override void OnDisable()
 	{
 		base.OnDisable();
 		DataBaseController.onTankPropertyChanged -= OnTankPropertyChanged;
+		DataBaseController.onCurrentTankChanged -= OnCurrentTankChanged;
 	}
 	
 	public override PurchaseCallBack Purchase ()
@@ -78,7 +80,7 @@ public class PurchaseUpGradeButton : BasePurchaseButton
 		}
 	}
 	
-	protected void OnCurrentTankChanged(TankType tType)
+	protected void OnCurrentTankChanged()
 	{
 		Refresh();
 	}

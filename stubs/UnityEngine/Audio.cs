@@ -31,9 +31,10 @@ namespace UnityEngine
             }
         }
 
+        // Enabling never stops a source: a parent's Awake may already have played it (Unity enables
+        // native components before any script's Awake).
         void OnEnable()
         {
-            Stop();
             if (playOnAwake) Play();
         }
 

@@ -1,0 +1,305 @@
+// Battle, part one (J26–J32): driving, firing, damage and death, debuffs, water, enemy AI, upgrades.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests : GameTest
+{
+    static BattleTests() { System.Console.SetOut(new System.IO.StreamWriter("/tmp/tD-console.txt") { AutoFlush = true }); } // DEBUG
+    Camera cam;
+    Collider ground;
+    Transform enemyRoot;
+
+    // What a battle scene holds: main and UI cameras, the scene controller with EasyTouch, spawn roots,
+    // ground, and the player tank from its prefab (resting on the ground) under the player root.
+    FireTank Battle(string level = "1_3")
+    {
+        if (level != null) { Application.LoadLevel(level); Host.Run(1); }
+        cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam.transform.position = new Vector3(0, 30, 0);
+        cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+        var ui = new GameObject("UI Camera") { tag = "UICamera" }.AddComponent<Camera>();
+        ui.orthographic = true; ui.orthographicSize = 360; ui.cullingMask = 1 << 5;
+        var gsc = Place<GameSceneController>("GameSceneController");
+        gsc.gameObject.AddComponent<EasyTouch>();
+        gsc.gameObject.SetActive(true);
+        var playerRoot = new GameObject("PlayerRoot") { tag = "PlayerTankSpawnRoot" }.transform;
+        enemyRoot = new GameObject("EnemyRoot") { tag = "EnemyTankSpawnRoot" }.transform;
+        ground = new GameObject("Ground").AddComponent<BoxCollider>();
+        ((BoxCollider)ground).size = new Vector3(200, 1, 200);
+        ground.transform.position = new Vector3(0, -0.5f, 0);
+        var tank = TankWorldBase.InstantiateResourceAndSetRoot("0PlayerTanks/FireTank", playerRoot).GetComponent<FireTank>();
+        OnGround(tank);
+        Host.Run(1);
+        return tank;
+    }
+
+
+    // An E1 enemy as a scene holds it under the enemy root: body, turret with view field, optional AI.
+    AutoTankBody Enemy(Vector3 at, int armor = 0, bool ai = false)
+    {
+        var go = new GameObject("E1") { tag = "Untagged", layer = 10 };
+        go.SetActive(false);
+        go.transform.parent = enemyRoot;
+        go.transform.position = at;
+        go.AddComponent<Rigidbody>();
+        var box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(2, 1.2f, 3); box.center = new Vector3(0, 0.6f, 0);
+        new GameObject("Model").transform.parent = go.transform;
+        go.transform.Find("Model").gameObject.AddComponent<MeshRenderer>();
+        var turretGo = new GameObject("Turret") { layer = 10 };
+        turretGo.transform.parent = go.transform;
+        turretGo.AddComponent<BoxCollider>().size = new Vector3(1.2f, 0.5f, 1.6f);
+        turretGo.transform.localPosition = new Vector3(0, 1.2f, 0);
+        var turret = turretGo.AddComponent<ViewFieldTurret>();
+        turret.gunRoot = new GameObject("GunRoot").transform;
+        turret.gunRoot.parent = turretGo.transform;
+        turret.gunRoot.localPosition = new Vector3(0, 0.2f, 0.4f);
+        turret.tankShellOrigin = new GameObject("ShellOrigin").transform;
+        turret.tankShellOrigin.parent = turret.gunRoot;
+        turret.tankShellOrigin.localPosition = new Vector3(0, 0, 1.5f);
+        turret.tankShellPrefab = Resources.Load<BaseTankShell>("1ExplosionObject/1TankShells/StandardTankShell");
+        turret.tankShellDamage = new Damage { campType = CampType.enermy };
+        turret.tankShellTimeCD = new TimeCD();
+        turret.tankShellTimeCD.totalCDTime.originValue = 2;
+        var body = go.AddComponent<AutoTankBody>();
+        body.campType = turret.campType = CampType.enermy;
+        body.maxHealth = body.health = 500;
+        body.armor = armor;
+        body.speed = new BuffProperty { originValue = 2 };
+        body.baseTurret = turret;
+        if (ai)
+        {
+            var ctl = go.AddComponent<AutoTankController>();
+            ctl.baseTankBody = body;
+            ctl.viewFieldTurret = turret;
+        }
+        go.SetActive(true);
+        body.rigidBody.useGravity = false;
+        Host.Run(1);
+        return body;
+    }
+
+    static BaseTankShell[] Shells() { return Object.FindObjectsOfType(typeof(BaseTankShell)).Cast<BaseTankShell>().ToArray(); }
+
+    void OnGround(TankWorldLifeObject t)
+    {
+        t.rigidBody.useGravity = false;
+        t.SendMessage("OnCollisionEnter", new Collision(ground));
+    }
+
+    static void Touch(TouchPhase phase, Vector2 at) { Input.SetTouches(new Touch { fingerId = 0, position = at, phase = phase }); Host.Run(1); }
+
+    void Tap(Vector3 world)
+    {
+        Vector2 p = cam.WorldToScreenPoint(world);
+        Touch(TouchPhase.Began, p);
+        Touch(TouchPhase.Ended, p);
+        Host.RunSeconds(0.5f);
+    }
+
+    [Fact]
+    public void J26_Joystick_drag_right_drives_the_tank_right_and_a_mirror_box_reverses_it()
+    {
+        var tank = Battle();
+        var stick = Place<BelrevioJoyStick>("JoyStick");
+        stick.gameObject.layer = 5;
+        stick.transform.position = new Vector3(-400, -200, 0);
+        stick.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(300, 300);
+        stick.radiaJoyTouch = new GameObject("Knob").transform;
+        stick.radiaJoyTouch.parent = stick.transform;
+        Set(stick, "gotoPositin", stick.gameObject.AddComponent<GoToPosition>());
+        stick.gameObject.SetActive(true);
+
+        Touch(TouchPhase.Began, new Vector2(240, 160));
+        Touch(TouchPhase.Moved, new Vector2(340, 160));
+        Host.Run(10);
+        Assert.True(tank.transform.position.x > 0.5f);
+        Assert.True(Vector3.Dot(tank.transform.forward, Vector3.right) > 0.99f);
+
+        float x = tank.transform.position.x;
+        var mirror = new GameObject("MirrorControlBox");
+        mirror.AddComponent<BoxCollider>().isTrigger = true;
+        mirror.AddComponent<MeshRenderer>();
+        mirror.AddComponent<AudioSource>().clip = new AudioClip { length = 0.5f };
+        mirror.AddComponent<MirrorControlBox>();
+        mirror.SendMessage("OnTriggerEnter", tank.colliderCpnt);
+        Host.Run(10);
+        Assert.True(tank.transform.position.x < x - 0.5f);
+        Assert.True(Vector3.Dot(tank.transform.forward, -Vector3.right) > 0.99f);
+
+        x = tank.transform.position.x;
+        var normal = new GameObject("NormalControlBox");
+        normal.AddComponent<BoxCollider>().isTrigger = true;
+        normal.AddComponent<MeshRenderer>();
+        normal.AddComponent<AudioSource>().clip = new AudioClip { length = 0.5f };
+        normal.AddComponent<NormalControlBox>();
+        normal.SendMessage("OnTriggerEnter", tank.colliderCpnt);
+        Host.Run(10);
+        Assert.True(tank.transform.position.x > x + 0.5f);
+        Touch(TouchPhase.Ended, new Vector2(340, 160));
+        Host.Run(30);
+        Assert.False(mirror);
+    }
+    [Fact]
+    public void J27_Tap_on_an_enemy_fires_the_current_shell_and_the_cooldown_blocks_a_second_shot()
+    {
+        var tank = Battle();
+        var hud = Place<SkillUISetter>("SkillUI");
+        hud.tankShell = new GameObject("CD").AddComponent<UISprite>();
+        hud.tankShellAlert = new GameObject("Alert").AddComponent<UISprite>();
+        hud.tankShellAlert.enabled = false;
+        hud.gameObject.SetActive(true);
+        var enemy = Enemy(new Vector3(12, 0, 0));
+
+        Tap(enemy.Center);
+        var shell = Shells().Single();
+        Assert.Equal(typeof(BaseTankShell), shell.GetType());
+        Assert.Equal(100, shell.damage.damage);
+        Assert.Equal(CampType.friendlyForce, shell.damage.campType);
+        Assert.Same(tank.gameObject, shell.damage.damageSource);
+        Assert.True(Vector3.Dot(shell.rigidBody.velocity.normalized, (enemy.Center - shell.transform.position).normalized) > 0.99f);
+
+        Tap(enemy.Center);
+        Assert.Single(Shells());
+        Assert.True(hud.tankShellAlert.enabled);
+        Assert.True(hud.tankShell.fillAmount < 1);
+
+        Host.RunSeconds(0.5f);
+        Assert.False(hud.tankShellAlert.enabled);
+        Tap(enemy.Center);
+        Assert.Equal(2, Shells().Length);
+    }
+
+    [Fact]
+    public void J28_Shell_hits_lower_health_by_armour_darken_the_tank_and_kill_it_at_zero()
+    {
+        var tank = Battle();
+        var enemy = Enemy(new Vector3(12, 0, 0), armor: 100, ai: true);
+        var turret = tank.baseTurret;
+
+        turret.FireAt(enemy.Center);
+        var shell = Shells().Single();
+        shell.SendMessage("OnCollisionEnter", new Collision(enemy.colliderCpnt, new ContactPoint(enemy.Center, Vector3.right)));
+        Assert.Equal(450, enemy.Health);
+        Assert.True(enemy.MeshRenders[0].material.color.r < 1f);
+        Host.RunSeconds(2f);
+        Assert.False(shell);
+
+        enemy.ImplementDamage(new Damage { campType = CampType.friendlyForce, damage = 900, armorPierce = 100 });
+        Assert.Equal(0, enemy.Health);
+        Assert.Equal(1, GameSceneController.killCount);
+        Assert.DoesNotContain(enemy, TankWorldLifeObject.enemysList);
+        Host.Run(1);
+        Assert.Null(enemy.GetComponent<AutoTankController>());
+        Assert.Null(enemy.GetComponentInChildren<BaseTurret>());
+        Assert.NotNull(enemy.transform.Find("DeadFX(Clone)"));
+        Host.RunSeconds(3.5f);
+        float y = enemy.transform.position.y;
+        Assert.True(y < -0.5f);
+        Host.RunSeconds(1f);
+        Assert.False(enemy.gameObject);
+    }
+    [Fact]
+    public void J29_Debuffs_burn_slow_and_shield_for_their_time_then_undo_themselves()
+    {
+        var tank = Battle();
+        var enemy = Enemy(new Vector3(12, 0, 0));
+        Host.RunSeconds(1f);
+
+        CatchFireDebuff.AddDebuffTo(enemy.colliderCpnt, CampType.enermy, new Damage { damage = 10 }, 2f);
+        Assert.Null(enemy.GetComponent<CatchFireDebuff>());
+        CatchFireDebuff.AddDebuffTo(enemy.colliderCpnt, CampType.friendlyForce, new Damage { damage = 10 }, 2f);
+        Assert.NotNull(enemy.transform.Find("CatchFireFX(Clone)"));
+        Host.Run(1);
+        Assert.Equal(490, enemy.Health);
+        Host.RunSeconds(0.5f);
+        Assert.Equal(480, enemy.Health);
+        Host.RunSeconds(2f);
+        Assert.Equal(460, enemy.Health);
+        Assert.Null(enemy.GetComponent<CatchFireDebuff>());
+        Assert.Null(enemy.transform.Find("CatchFireFX(Clone)"));
+        Host.RunSeconds(1f);
+        Assert.Equal(460, enemy.Health);
+
+        var slow = SpeedDebuff.AddDebuffTo(tank);
+        slow.InitWithProperty(1f, -2f);
+        Assert.Equal(1.8f, tank.speed.Value, 3);
+        Host.RunSeconds(1.1f);
+        Assert.Equal(3.8f, tank.speed.Value, 3);
+        Assert.Null(tank.GetComponent<SpeedDebuff>());
+
+        InvincibleDebuff.AddDebuffTo(tank, 3f);
+        var hit = new Damage { campType = CampType.enermy, damage = 100 };
+        Assert.Equal(0, tank.ImplementDamage(hit));
+        Host.RunSeconds(2.9f);
+        Assert.Equal(225, tank.Health);
+        Host.RunSeconds(0.2f);
+        Assert.Equal(100, tank.ImplementDamage(hit));
+        Assert.Null(tank.GetComponent<InvincibleDebuff>());
+    }
+
+    [Fact]
+    public void J30_Water_floats_a_tank_with_splash_drowns_it_when_held_under_and_grows()
+    {
+        var tank = Battle();
+        var store = Place<PrefabStore>("PrefabStore");
+        store.prefabWaterSplash = Resources.Load<GameObject>("3WaterFX/WaterSplash");
+        store.prefabWaterFoam = Resources.Load<GameObject>("3WaterFX/WaterFoam");
+        store.prefabWaterBubble = Resources.Load<GameObject>("3WaterFX/WaterBubble");
+        store.gameObject.SetActive(true);
+        var water = new GameObject("Water") { layer = 4 };
+        var box = water.AddComponent<BoxCollider>();
+        box.isTrigger = true; box.size = new Vector3(50, 6, 50); box.center = new Vector3(0, -3, 0);
+        var surface = water.AddComponent<GrowingWaterSurface>();
+        Set(surface, "updateWaterY", true);
+        tank.transform.position = new Vector3(0, -0.8f, 0);
+
+        water.SendMessage("OnTriggerEnter", tank.colliderCpnt);
+        var floating = tank.GetComponent<FloatObject>();
+        Assert.NotNull(floating);
+        Assert.True(tank.inWater);
+        Assert.NotNull(tank.transform.Find("WaterSplash(Clone)"));
+        Host.Run(2);
+        Assert.True(tank.GetComponent<ConstantForce>().force.y > 0);
+        Assert.Equal(4f, tank.rigidBody.drag);
+
+        water.transform.position = new Vector3(0, 1, 0);
+        Host.Run(1);
+        Assert.Equal(1f, floating.waterY);
+
+        tank.rigidBody.isKinematic = true;
+        tank.transform.position = new Vector3(0, -2, 0);
+        Host.Run(2);
+        Assert.True(tank.totallyInWater);
+        Assert.NotNull(tank.transform.Find("WaterBubble(Clone)"));
+        Host.RunSeconds(1.3f);
+        Assert.Null(tank.GetComponent<DeadController>());
+        Host.RunSeconds(0.3f);
+        Assert.NotNull(tank.GetComponent<DeadController>());
+        Assert.Null(tank.GetComponent<SkillTankController>());
+    }
+
+    [Fact]
+    public void J31_Enemy_sees_the_player_locks_it_stops_and_fires_then_loses_it_out_of_view()
+    {
+        var tank = Battle();
+        var enemy = Enemy(new Vector3(0, 0, 12), ai: true);
+        enemy.transform.rotation = Quaternion.Euler(0, 180, 0);
+        var turret = (ViewFieldTurret)enemy.baseTurret;
+
+        Host.Run(2);
+        Assert.Same(tank, turret.lockTarget);
+        Assert.Equal(ViewFieldTurret.TurretState.LockTarget, turret.turretState);
+        Assert.Empty(Shells());
+        Host.RunSeconds(1.7f);
+        var shell = Shells().Single();
+        Assert.Equal(CampType.enermy, shell.damage.campType);
+        Assert.True(Vector3.Dot(turret.transform.forward, (tank.Center - turret.transform.position).normalized) > 0.9f);
+
+        tank.transform.position = new Vector3(0, 0, 40);
+        Host.RunSeconds(3f);
+        Assert.Single(Shells());
+        Assert.NotEqual(ViewFieldTurret.TurretState.LockTarget, turret.turretState);
+    }
+}
