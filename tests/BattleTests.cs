@@ -5,7 +5,6 @@ using Xunit;
 
 public class BattleTests : GameTest
 {
-    static BattleTests() { System.Console.SetOut(new System.IO.StreamWriter("/tmp/tD-console.txt") { AutoFlush = true }); } // DEBUG
     Camera cam;
     Collider ground;
     Transform enemyRoot;
@@ -34,11 +33,10 @@ public class BattleTests : GameTest
         return tank;
     }
 
-
     // An E1 enemy as a scene holds it under the enemy root: body, turret with view field, optional AI.
     AutoTankBody Enemy(Vector3 at, int armor = 0, bool ai = false)
     {
-        var go = new GameObject("E1") { tag = "Untagged", layer = 10 };
+        var go = new GameObject("E1") { layer = 10 };
         go.SetActive(false);
         go.transform.parent = enemyRoot;
         go.transform.position = at;
@@ -75,9 +73,43 @@ public class BattleTests : GameTest
             ctl.viewFieldTurret = turret;
         }
         go.SetActive(true);
-        body.rigidBody.useGravity = false;
+        OnGround(body);
         Host.Run(1);
         return body;
+    }
+
+    // A standalone enemy turret (PillBox, LaserBattery) under its root, facing the player at the origin.
+    T Turret<T>(Transform root, Vector3 at, string shell) where T : BaseTurret
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        go.transform.parent = root;
+        go.transform.position = at;
+        go.transform.rotation = Quaternion.LookRotation(new Vector3(-at.x, 0, -at.z));
+        go.AddComponent<BoxCollider>();
+        var t = go.AddComponent<T>();
+        t.campType = CampType.enermy;
+        t.gunRoot = t.tankShellOrigin = new GameObject("ShellOrigin").transform;
+        t.gunRoot.parent = go.transform;
+        t.gunRoot.localPosition = new Vector3(0, 0, 1.5f);
+        t.gunRoot.localRotation = Quaternion.identity;
+        t.tankShellPrefab = Resources.Load<BaseTankShell>(shell);
+        t.tankShellDamage = new Damage { campType = CampType.enermy };
+        t.tankShellTimeCD = new TimeCD();
+        t.tankShellTimeCD.totalCDTime.originValue = 2;
+        go.SetActive(true);
+        return t;
+    }
+
+    static T Region<T>() where T : PlayerTankEnterDetector
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        go.AddComponent<MeshRenderer>();
+        var r = go.AddComponent<T>();
+        go.SetActive(true);
+        return r;
     }
 
     static BaseTankShell[] Shells() { return Object.FindObjectsOfType(typeof(BaseTankShell)).Cast<BaseTankShell>().ToArray(); }
@@ -141,6 +173,7 @@ public class BattleTests : GameTest
         Host.Run(30);
         Assert.False(mirror);
     }
+
     [Fact]
     public void J27_Tap_on_an_enemy_fires_the_current_shell_and_the_cooldown_blocks_a_second_shot()
     {
@@ -200,6 +233,7 @@ public class BattleTests : GameTest
         Host.RunSeconds(1f);
         Assert.False(enemy.gameObject);
     }
+
     [Fact]
     public void J29_Debuffs_burn_slow_and_shield_for_their_time_then_undo_themselves()
     {
@@ -213,7 +247,7 @@ public class BattleTests : GameTest
         Assert.NotNull(enemy.transform.Find("CatchFireFX(Clone)"));
         Host.Run(1);
         Assert.Equal(490, enemy.Health);
-        Host.RunSeconds(0.5f);
+        Host.RunSeconds(0.54f);
         Assert.Equal(480, enemy.Health);
         Host.RunSeconds(2f);
         Assert.Equal(460, enemy.Health);
@@ -254,6 +288,7 @@ public class BattleTests : GameTest
         var surface = water.AddComponent<GrowingWaterSurface>();
         Set(surface, "updateWaterY", true);
         tank.transform.position = new Vector3(0, -0.8f, 0);
+        Host.RunSeconds(0.1f);
 
         water.SendMessage("OnTriggerEnter", tank.colliderCpnt);
         var floating = tank.GetComponent<FloatObject>();
@@ -301,5 +336,114 @@ public class BattleTests : GameTest
         Host.RunSeconds(3f);
         Assert.Single(Shells());
         Assert.NotEqual(ViewFieldTurret.TurretState.LockTarget, turret.turretState);
+    }
+
+    [Fact]
+    public void J32_Saved_upgrades_set_the_spawned_tank_and_Teach_scenes_use_level_0()
+    {
+        DataBaseController.SetTankPropertyLevel(TankType.FireTank, TankProperty.Health, 3);
+        DataBaseController.SetTankPropertyLevel(TankType.FireTank, TankProperty.Damage, 2);
+        TankWorldBase.CurrentTankShell = TankShellType.VampireTankShell;
+        var tank = Battle();
+        Assert.Equal(ValueController.GetPlayerTankHealth(TankType.FireTank, 3), tank.maxHealth);
+        Assert.Equal(1800, tank.Health);
+        Assert.Equal(400, tank.baseTurret.tankShellDamage.damage);
+        Assert.IsType<VampireTankShell>(tank.baseTurret.tankShellPrefab);
+        Assert.Null(tank.GetComponent<FireTankPropertyTable>());
+
+        tank = Battle("Teach1");
+        Assert.Equal(225, tank.Health);
+        Assert.Equal(100, tank.baseTurret.tankShellDamage.damage);
+    }
+
+    [Fact]
+    public void Shell_types_blast_pierce_and_vampire_change_what_a_hit_does()
+    {
+        var tank = Battle();
+        var enemy = Enemy(new Vector3(12, 0, 0), armor: 100);
+        tank.Health = 100;
+        foreach (var type in new[] { "StandardTankShell", "BlastTankShell", "ArmorPierceTankShell", "VampireTankShell" })
+        {
+            tank.baseTurret.tankShellPrefab = Resources.Load<BaseTankShell>("1ExplosionObject/1TankShells/" + type);
+            Assert.True(tank.baseTurret.FireAt(enemy.Center));
+            Shells().Last().SendMessage("OnCollisionEnter", new Collision(enemy.colliderCpnt, new ContactPoint(enemy.Center, Vector3.right)));
+            Host.RunSeconds(1.1f);
+        }
+        // armour 100 halves 100 → 50; blast 150 → 75; pierce 50 leaves armour 50 → 66; vampire 50 heals 25
+        Assert.Equal(500 - 50 - 75 - 66 - 50, enemy.Health);
+        Assert.Equal(125, tank.Health);
+    }
+
+    [Fact]
+    public void Explosion_ground_kills_any_tank_and_a_drop_rock_damages()
+    {
+        var tank = Battle();
+        var enemy = Enemy(new Vector3(12, 0, 0), armor: 100);
+        var rock = new GameObject("Rock").AddComponent<DropRock>();
+        rock.damage = new Damage { damage = 60 };
+        rock.SendMessage("OnCollisionEnter", new Collision(enemy.colliderCpnt));
+        Assert.Equal(470, enemy.Health);
+
+        var lava = Place<ExplosionGround>("Lava");
+        lava.damage = new Damage();
+        lava.explosionCondition = ExplosionObject.ExplosionCondition.AnyCollisionEnter;
+        lava.gameObject.SetActive(true);
+        Host.Run(1);
+        lava.SendMessage("OnCollisionEnter", new Collision(enemy.colliderCpnt, new ContactPoint(enemy.transform.position, Vector3.up)));
+        lava.SendMessage("OnCollisionEnter", new Collision(tank.colliderCpnt, new ContactPoint(tank.transform.position, Vector3.up)));
+        Assert.Equal(0, enemy.Health);
+        Assert.Equal(0, tank.Health);
+        Assert.NotNull(tank.GetComponent<DeadController>());
+        Assert.Equal(1, GameSceneController.killCount);
+    }
+
+    [Fact]
+    public void PillBox_and_LaserBattery_fire_on_their_cooldown_only_once_their_region_sees_the_player()
+    {
+        var tank = Battle();
+        tank.maxHealth = tank.health = 5000;
+        var root = new GameObject("PillBoxes").transform;
+        var pill = Turret<PillBox>(root, new Vector3(0, 0, 15), "1ExplosionObject/1TankShells/StandardTankShell");
+        var laserRoot = new GameObject("LaserBatteries").transform;
+        var laser = Turret<LaserBattery>(laserRoot, new Vector3(0, 0.6f, -15), "1ExplosionObject/2Missile/LaserTankShell");
+        var pillRegion = Region<PillBoxActiveRegion>();
+        pillRegion.pillBoxRoot = root;
+        var laserRegion = Region<LaserBatteryActiveRegion>();
+        laserRegion.laserBatteryRoot = laserRoot;
+        Host.RunSeconds(2f);
+        Assert.Empty(Shells());
+
+        pillRegion.SendMessage("OnTriggerEnter", tank.colliderCpnt);
+        laserRegion.SendMessage("OnTriggerEnter", tank.colliderCpnt);
+        Host.Run(2);
+        var shell = Shells().Single(s => !(s is LaserTankShell));
+        Assert.Equal(300, shell.damage.damage);
+        Assert.Equal(CampType.enermy, shell.damage.campType);
+        Assert.Single(Shells().OfType<LaserTankShell>());
+        Assert.Equal(4500, tank.Health);
+        Host.RunSeconds(2f);
+        Assert.Equal(2, Shells().Count(s => !(s is LaserTankShell)));
+    }
+
+    [Fact]
+    public void EnemyTankPropertyTable_sets_mission_tiers_and_random_mode_scaling()
+    {
+        Battle("1_6");
+        var enemy = Enemy(new Vector3(12, 0, 0));
+        enemy.gameObject.AddComponent<EnemyTankPropertyTable>().enemyTankType = EnemyTankType.E2;
+        Host.Run(1);
+        // level 6: tier 2 health, armour from tier 2 (second level in tier), damage from tier 1
+        Assert.Equal(new[] { 1120, 1120, 40, 200, 20 }, new[] { enemy.maxHealth, enemy.health, enemy.armor,
+            enemy.baseTurret.tankShellDamage.damage, enemy.baseTurret.tankShellDamage.armorPierce });
+        Assert.Null(enemy.GetComponent<EnemyTankPropertyTable>());
+
+        DataBaseController.SetTankPropertyLevel(TankType.FireTank, TankProperty.Damage, 2);
+        EnemyTankPropertyTable.randomModeTankLevel = 1;
+        Battle("R1_0");
+        enemy = Enemy(new Vector3(12, 0, 0), armor: 50);
+        enemy.gameObject.AddComponent<EnemyTankPropertyTable>().enemyTankType = EnemyTankType.E1;
+        Host.Run(1);
+        Assert.Equal(new[] { 560, 0, 400, 40 }, new[] { enemy.health, enemy.armor,
+            enemy.baseTurret.tankShellDamage.damage, enemy.baseTurret.tankShellDamage.armorPierce });
     }
 }

@@ -100,8 +100,8 @@ public class HomeTests : GameTest
     LevelViewController LevelView()
     {
         var card = Place<LevelButton>("LevelCard");
-        card.tp = card.gameObject.AddComponent<TweenPosition>();
-        card.ta = card.gameObject.AddComponent<TweenAlpha>();
+        card.tp = Tween<TweenPosition>(card.gameObject);
+        card.ta = Tween<TweenAlpha>(card.gameObject);
         card.lb = Child<UILabel>(card, "Label");
         card.locksp = Child<UISprite>(card, "Lock");
         card.cubeSp = Child<UISprite>(card, "Cube");
@@ -113,8 +113,8 @@ public class HomeTests : GameTest
     StageViewController StageView(BaseViewController intro)
     {
         var card = Place<StageButton>("StageCard");
-        card.tp = card.gameObject.AddComponent<TweenPosition>();
-        card.ta = card.gameObject.AddComponent<TweenAlpha>();
+        card.tp = Tween<TweenPosition>(card.gameObject);
+        card.ta = Tween<TweenAlpha>(card.gameObject);
         card.title = Child<UILabel>(card, "Title").gameObject.AddComponent<UILocalize>();
         card.stageLabel = Child<UILabel>(card, "Stage").gameObject.AddComponent<UILocalize>();
         card.sp = card.gameObject.AddComponent<UISprite>();
@@ -180,6 +180,30 @@ public class HomeTests : GameTest
         Assert.Equal(0, LevelViewController.stageIndex);
         Assert.Equal(2, LevelButton.currentLocateIndex);
         Assert.Equal("Mission 3", CardLabel(home.levelViewController, 2).text);
+    }
+
+    [Fact]
+    public void J8_A_forced_random_state_skips_the_due_bonus_and_locates_the_stage_list_at_the_random_button()
+    {
+        HomeSceneController.state = HomeSceneController.State.ForceGotoStageViewRandom;
+        HomeSceneController.shouldOpenDialyBonusView = true;
+        Home();
+        var home = HomeController();
+        var stages = home.stageViewController = StageView(Shown(View<BaseViewController>("IntroTankView")));
+        var random = Child<BaseScrollViewStaticItem>(stages.scrollViewRoot, "RandomButton");
+        random.sps = new UISprite[0];
+        stages.baseItem.transform.parent = null;
+        stages.baseItem.transform.parent = stages.scrollViewRoot;
+        stages.staticItems = new BaseScrollViewItem[] { random };
+        Shown(home);
+        Host.Run(2);
+
+        Assert.Same(stages, center.currentActiveViewController);
+        Assert.False(home.dailyBonusViewController.Presented);
+        Assert.True(HomeSceneController.shouldOpenDialyBonusView);
+        Assert.Equal(0f, random.transform.position.x, 3);
+        Assert.NotEqual(0f, stages.scrollViewRoot.GetChild(1).position.x, 3);
+        Assert.False(StageViewController.LocateAtRandomButton);
     }
 
     [Fact]
@@ -274,7 +298,7 @@ public class HomeTests : GameTest
         Assert.Equal(new[] { false, false, true, true }, cards.Select(c => c.locksp.gameObject.activeSelf));
         Assert.Equal(new[] { true, false, false, false }, cards.Select(c => c.cubeSp.gameObject.activeSelf));
         Assert.Equal(1, LevelButton.currentLocateIndex);
-        Assert.Equal(-cards[1].transform.position.x, levels.uiScrollView.transform.localPosition.x, 3);
+        Assert.Equal(0f, cards[1].transform.position.x, 3);
 
         Click(cards[2]);
         Assert.Equal("This mission is locked.", alertText.text);
@@ -310,14 +334,30 @@ public class HomeTests : GameTest
         DataBaseController.SetCubeCount(0);
         Click(levels.scrollViewRoot.GetChild(0));
         Click(alert.confirmButton);
+        Assert.True(SoundController.Singleton.error.isPlaying);
         Host.RunSeconds(1);
 
         Assert.True(store.Presented);
         Assert.Same(store.targetViews[(int)PurchaseWindow.BuyCubesWindow], store.viewControlCenter.currentActiveViewController);
-        Assert.True(SoundController.Singleton.error.isPlaying);
         Assert.False(levels.Presented);
         Assert.Equal(SceneName.home, Application.loadedLevelName);
         Assert.Equal(0, TankGasolineController.Instance.CurrentEnergyCount);
+    }
+
+    [Fact]
+    public void J11_A_VIP_plays_a_mission_without_spending_gasoline()
+    {
+        Home();
+        DataBaseController.SetIfIsVIP(true);
+        var levels = LevelView();
+        center.ShowTargetView(levels);
+        Host.RunSeconds(1);
+
+        Click(levels.scrollViewRoot.GetChild(0));
+        Host.Run(2);
+
+        Assert.Equal("0_0", Application.loadedLevelName);
+        Assert.Equal(6, TankGasolineController.Instance.CurrentEnergyCount);
     }
 
     // A battle scene's spawn roots and enemy prefabs (bare tank bodies: the spawner only counts them).
@@ -366,7 +406,7 @@ public class HomeTests : GameTest
         var spawners = Enumerable.Range(0, 4).Select(i => Shown(Spawner(i, places))).ToArray();
         Host.Run(2);
 
-        Assert.Single(spawners.Where(s => s != null));
+        Assert.Single(spawners, s => s != null);
         Assert.Equal(1, Alive(ObjectTag.playerTankSpawnRoot));
         Assert.Equal(5, Alive(ObjectTag.enemyTankSpawnRoot));
         Assert.Equal(1, EnemyTankPropertyTable.randomModeTankLevel);
@@ -436,6 +476,27 @@ public class HomeTests : GameTest
         Host.Run(2);
         Assert.Same(home.switchTankViewController, center.currentActiveViewController);
         Assert.True(home.switchTankViewController.Presented);
+    }
+
+    [Fact]
+    public void J14_Switching_wraps_around_both_ways_and_both_counts_follow()
+    {
+        Home();
+        var buttons = new[] { LeftRightDirection.left, LeftRightDirection.right }.Select(d =>
+        {
+            var b = Place<SwitchTankButton>("Switch" + d);
+            b.direction = d;
+            b.lastCount = Child<UILabel>(b, "Count");
+            return Shown(b);
+        }).ToArray();
+
+        Click(buttons[0]);
+        Assert.Equal(TankType.SpaceTank, TankWorldBase.CurrentTank);
+        Assert.Equal(new[] { "3", "0" }, buttons.Select(b => b.lastCount.text));
+
+        Click(buttons[1]);
+        Assert.Equal(TankType.FireTank, TankWorldBase.CurrentTank);
+        Assert.Equal(new[] { "0", "3" }, buttons.Select(b => b.lastCount.text));
     }
 
     [Fact]

@@ -37,6 +37,13 @@ public class SkillTests : GameTest
         var e = go.AddComponent<BaseTankBody>();
         e.campType = CampType.enermy;
         e.speed = new BuffProperty();
+        var turret = new GameObject("Turret").AddComponent<BaseTurret>();
+        turret.transform.parent = go.transform;
+        turret.transform.localPosition = new Vector3(0, 1.2f, 0);
+        turret.tankShellDamage = new Damage();
+        turret.tankShellTimeCD = new TimeCD();
+        e.baseTurret = turret;
+        go.AddComponent<JoystickTankController>();   // the enemy's driver, standing in for its AI
         go.SetActive(true);
         return e;
     }
@@ -57,7 +64,10 @@ public class SkillTests : GameTest
         var tank = (FireTank)Battle("FireTank");
         Swipe(Screen(new Vector3(8, 0, 0)), 150);
         Assert.True(tank.firstSkillTimeCD.isCDing);
-        for (int i = 0; i < 8; i++) { Host.RunSeconds(0.4f); System.Console.WriteLine("DBG " + tank.transform.position + " " + tank.rigidBody.velocity); }
+        Host.RunSeconds(3f);
+        Assert.InRange(tank.transform.position.x, 7.5f, 9f);
+        Assert.InRange(tank.transform.position.y, -1f, 2f);
+        Host.RunSeconds(0.3f);
         Assert.False(tank.firstSkillTimeCD.isCDing);
 
         var enemy = Enemy(new Vector3(50, 0, 50));
@@ -71,5 +81,99 @@ public class SkillTests : GameTest
         Assert.True(enemy.health < enemy.maxHealth);
         Host.RunSeconds(4f);
         Assert.All(flames.firePSs, ps => Assert.False(ps.isPlaying));
+    }
+
+    [Fact]
+    public void J34_PuppetTank_swipe_up_puppets_an_enemy_for_its_time_and_swipe_down_launches_two_missiles()
+    {
+        var tank = (PuppetTank)Battle("PuppetTank");
+        var enemy = Enemy(new Vector3(8, 0, 0));
+        var ground = GameObject.Find("Ground").GetComponent<Collider>();
+        tank.SendMessage("OnCollisionEnter", new Collision(ground));
+        enemy.SendMessage("OnCollisionEnter", new Collision(ground));
+        Swipe(Screen(enemy.transform.position), 150);
+        Assert.True(tank.firstSkillTimeCD.isCDing);
+        Host.RunSeconds(1.1f);
+        Assert.NotNull(enemy.GetComponent<PuppetTargetDebuff>());
+        Assert.Equal(tank.speed.originValue, enemy.speed.Value);
+        Assert.Equal(tank.baseTurret.tankShellTimeCD.totalCDTime.Value, enemy.baseTurret.tankShellTimeCD.totalCDTime.Value);
+        Assert.False(enemy.GetComponent<BaseTankController>().enabled);
+        Assert.Equal(CampType.independent, enemy.ObjectCampType);
+        var z = enemy.transform.position.z;
+        tank.SendMessage("OnJoystickMove", new Vector2(0, 1));   // the player's joystick
+        Assert.Equal(z + 3.8f * Time.deltaTime, enemy.transform.position.z, 3);
+
+        Host.RunSeconds(2.2f);
+        Assert.Null(enemy.GetComponent<PuppetTargetDebuff>());
+        Assert.Equal(5f, enemy.speed.Value);
+        Assert.True(enemy.GetComponent<BaseTankController>().enabled);
+        Assert.Equal(CampType.enermy, enemy.ObjectCampType);
+
+        Swipe(Screen(new Vector3(0, 0, 10)), -150);
+        Assert.True(tank.secondSkillTimeCD.isCDing);
+        Host.RunSeconds(0.6f);
+        Assert.Equal(2, Object.FindObjectsOfType(typeof(PuppetMissile)).Length);
+    }
+
+    static int Count<T>(string name) where T : Component
+    {
+        return Object.FindObjectsOfType(typeof(T)).Count(o => ((Component)o).name == name);
+    }
+
+    [Fact]
+    public void J35_AegisTank_shield_turns_a_hostile_shell_away_and_mortar_fires_six_shells_then_closes()
+    {
+        var tank = (AegisTank)Battle("AegisTank");
+        tank.rigidBody.useGravity = false;   // the ground holds it (the stand-in has no collisions)
+        Swipe(Screen(new Vector3(0, 0, 10)), 150);
+        Assert.True(tank.firstSkillTimeCD.isCDing);
+        Host.RunSeconds(0.6f);
+        var shield = tank.aegisShieldController.shieldCollider;
+        Assert.True(shield.boxCollider.enabled);
+        Assert.True(shield.transform.forward.z > 0.9f);
+
+        var shell = TankWorldBase.InstantiateResourceAndSetRoot("1ExplosionObject/1TankShells/StandardTankShell").GetComponent<BaseTankShell>();
+        shell.transform.position = new Vector3(0.3f, 0.6f, 4);
+        shell.transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1));
+        shell.InitTankShellProperty(new Damage(), CampType.enermy);
+        shield.SendMessage("OnTriggerEnter", shell.GetComponent<Collider>());
+        Assert.Equal(CampType.independent, shell.ObjectCampType);
+        Assert.True(shell.rigidBody.velocity.z > 0);
+        Host.RunSeconds(3.5f);
+        Assert.False(shield.boxCollider.enabled);
+
+        var turret = (AegisTurret)tank.baseTurret;
+        Swipe(Screen(new Vector3(10, 0, 10)), -150);
+        Assert.True(tank.secondSkillTimeCD.isCDing);
+        Assert.False(turret.canFire);
+        Host.RunSeconds(3.15f);
+        Assert.Equal(6, Count<BaseTankShell>("AegisMortarRound(Clone)"));
+        Host.RunSeconds(1f);
+        Assert.Equal(6, Count<BaseTankShell>("AegisMortarRound(Clone)"));
+        Assert.True(turret.canFire);
+    }
+
+    [Fact]
+    public void J36_SpaceTank_swaps_places_with_an_enemy_and_its_bomb_explodes_after_its_time()
+    {
+        var tank = (SpaceTank)Battle("SpaceTank");
+        tank.rigidBody.useGravity = false;
+        var enemy = Enemy(new Vector3(10, 0.6f, 0));
+        Swipe(Screen(enemy.transform.position), 150);
+        Assert.True(tank.firstSkillTimeCD.isCDing);
+        Assert.Equal(10, tank.transform.position.x, 1);
+        Assert.Equal(0, enemy.transform.position.x, 1);
+        Assert.Equal(2, Object.FindObjectsOfType(typeof(WormHoleFX)).Length);
+
+        var near = Enemy(tank.transform.position + new Vector3(2, 0, 0));
+        Swipe(Screen(new Vector3(10, 0, 10)), -150);
+        Assert.True(tank.secondSkillTimeCD.isCDing);
+        var bomb = (SpaceBomb)Object.FindObjectsOfType(typeof(SpaceBomb)).Single();
+        Host.RunSeconds(4.5f);
+        Assert.Equal(near.maxHealth, near.health);
+        Host.RunSeconds(1f);
+        Assert.False(bomb.model.GetComponent<Renderer>().enabled);
+        Assert.True(near.health < near.maxHealth);
+        Assert.Equal(enemy.maxHealth, enemy.health);
     }
 }

@@ -466,7 +466,7 @@ public class StoreTests : GameTest
         alert.contentLabelLocalize.key = "";
         code.label.text = "COINSTART";
         code.TryToGetExchangeCode();
-        Host.RunSeconds(1);
+        Until(() => false);
         Assert.Equal(11000, Coins);
         Assert.Equal("", alert.contentLabelLocalize.key);
     }
