@@ -46,6 +46,7 @@ namespace UnityEngine
         {
             for (int f = 0; f < frames; f++)
             {
+                RunDestroys(); // what was destroyed while the scene was set up is gone before its first frame
                 Time.Advance(deltaTime);
                 RunStarts();
                 float frameDelta = Time.s_deltaTime;
