@@ -176,4 +176,115 @@ public class SkillTests : GameTest
         Assert.True(near.health < near.maxHealth);
         Assert.Equal(enemy.maxHealth, enemy.health);
     }
+
+    static Door NewDoor()
+    {
+        var door = Place<Door>("Door");
+        door.openTrans = new GameObject("Open").transform;
+        door.openTrans.position = new Vector3(0, 5, 0);
+        door.closeTrans = new GameObject("Closed").transform;
+        door.gameObject.SetActive(true);
+        return door;
+    }
+
+    static T Switch<T>(Door door) where T : BaseSwitch
+    {
+        var sw = Place<T>(typeof(T).Name);
+        sw.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        sw.mesh = new GameObject("Mesh").transform;
+        sw.doors = door == null ? new Door[0] : new[] { door };
+        return sw;
+    }
+
+    static void Press(Component sw, Collider c, bool on)
+    {
+        sw.SendMessage(on ? "OnTriggerEnter" : "OnTriggerExit", c);
+        Host.RunSeconds(1.1f);
+    }
+
+    [Fact]
+    public void J37_Level_props_switches_open_doors_regions_wake_and_the_cube_is_picked_up()
+    {
+        var tank = Battle("FireTank");
+        tank.rigidBody.useGravity = false;
+        cam.gameObject.AddComponent<CameraController>();
+        var body = tank.GetComponent<Collider>();
+
+        var door = NewDoor();
+        var hold = Switch<HoldSwitch>(door);
+        hold.gameObject.SetActive(true);
+        Press(hold, body, true);
+        Assert.Equal(Door.State.opened, door.doorState);
+        Assert.Equal(5, door.transform.position.y, 2);
+        Press(hold, body, false);
+        Assert.Equal(Door.State.closed, door.doorState);
+
+        var orderDoor = NewDoor();
+        var receiver = Place<OrderDoorOnWrongOrderReceiver>("Receiver");
+        var template = new GameObject("EnemyTank");
+        template.SetActive(false);
+        receiver.tankPrefab = template;
+        receiver.enemyTankRoot = new GameObject("EnemyTankSpawnRoot").transform;
+        receiver.tankRoots = new[] { new GameObject("R0").transform, new GameObject("R1").transform };
+        receiver.gameObject.SetActive(true);
+        var first = Switch<OrderSwitch>(null);
+        var last = Switch<OrderSwitch>(orderDoor);
+        last.previousSwitch = first;
+        last.isLastOne = true;
+        first.wrongOrderReceiver = receiver.gameObject;
+        first.gameObject.SetActive(true);
+        last.gameObject.SetActive(true);
+        Press(last, body, true);
+        Assert.Equal(2, receiver.enemyTankRoot.childCount);
+        Assert.Equal(Door.State.closed, orderDoor.doorState);
+        Press(last, body, false);
+        Press(first, body, true);
+        Press(last, body, true);
+        Assert.Equal(Door.State.opened, orderDoor.doorState);
+
+        var guardDoor = NewDoor();
+        var guards = new GameObject("Guards").transform;
+        var guard = new GameObject("Guard").transform;
+        guard.parent = guards;
+        var noChildren = Place<NoChildrenSwitch>("NoChildrenSwitch");
+        noChildren.gos = new System.Collections.Generic.List<Transform> { guard };
+        noChildren.door = guardDoor;
+        noChildren.gameObject.SetActive(true);
+        Host.Run(2);
+        Assert.Equal(Door.State.closed, guardDoor.doorState);
+        Object.Destroy(guard.gameObject);
+        Host.RunSeconds(1.1f);
+        Assert.Equal(Door.State.opened, guardDoor.doorState);
+
+        var region = Place<ActiveRegion>("ActiveRegion");
+        var grouper = Place<TankGrouper>("TankGrouper");
+        foreach (TankWorldBase r in new TankWorldBase[] { region, grouper })
+        {
+            r.transform.position = new Vector3(30, 0, 0);
+            var box = r.gameObject.AddComponent<BoxCollider>();
+            box.size = new Vector3(10, 10, 10);
+            box.isTrigger = true;
+            Set(r, "boxCollider", box);
+            new GameObject("Sleeper").transform.parent = r.transform;
+            r.gameObject.SetActive(true);
+        }
+        Host.Run(2);
+        Assert.False(region.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(grouper.transform.GetChild(0).gameObject.activeSelf);
+        tank.transform.position = new Vector3(30, 0, 0);
+        Host.Run(1);
+        Assert.True(region.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(grouper.transform.GetChild(0).gameObject.activeSelf);
+
+        var cube = Place<CubeBonus>("CubeBonus");
+        cube.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        cube.gameObject.AddComponent<AudioSource>().clip = Resources.Load<GameObject>("2FX/1FireFX/FireSoundSource").GetComponent<AudioSource>().clip;
+        new GameObject("Model").AddComponent<MeshRenderer>().transform.parent = cube.transform;
+        cube.gameObject.SetActive(true);
+        Host.Run(1);
+        cube.SendMessage("OnTriggerEnter", body);
+        Assert.True(GameSceneController.getCube);
+        Host.RunSeconds(2f);
+        Assert.False(cube);
+    }
 }
