@@ -381,6 +381,18 @@ public class StoreTests : GameTest
         Assert.True(gift.getGiftLabel.gameObject.activeSelf);
     }
 
+    // A new Home scene holding the package offers that HomeIfShowPackageController presents.
+    static HomeIfShowPackageController HomeWithOffers()
+    {
+        Application.LoadLevel(SceneName.home);
+        Host.Run(1);
+        var offer = Place<HomeIfShowPackageController>("HomeIfShowPackage");
+        offer.vipVC = On(View<BaseViewController>("VIPOffer"));
+        offer.package1VC = On(View<BaseViewController>("Package1"));
+        offer.package3VC = On(View<BaseViewController>("Package3"));
+        return On(offer);
+    }
+
     static GasolineObjects Gasoline()
     {
         var g = Place<GasolineObjects>("GasolineObjects");
@@ -416,13 +428,7 @@ public class StoreTests : GameTest
         Host.RunSeconds(240, 0.5f);
         Assert.Equal(6, TankGasolineController.Instance.CurrentEnergyCount);
 
-        Application.LoadLevel(SceneName.home);
-        Host.Run(1);
-        var offer = Place<HomeIfShowPackageController>("HomeIfShowPackage");
-        offer.vipVC = On(View<BaseViewController>("VIPOffer"));
-        offer.package1VC = On(View<BaseViewController>("Package1"));
-        offer.package3VC = On(View<BaseViewController>("Package3"));
-        On(offer);
+        var offer = HomeWithOffers();
         dots = Gasoline();
         var use = On(Widget<UseAGasoline>("UseAGasoline"));
         for (int i = 0; i < 6; i++) Click(use, 1);
@@ -492,13 +498,7 @@ public class StoreTests : GameTest
         Assert.StartsWith("Welcome, commanders!", announce.announcementLabel.text);
         Assert.True(Shown(announce.announceVC));
 
-        Application.LoadLevel(SceneName.home);
-        Host.Run(1);
-        var offer = Place<HomeIfShowPackageController>("HomeIfShowPackage");
-        offer.vipVC = On(View<BaseViewController>("VIPOffer"));
-        offer.package1VC = On(View<BaseViewController>("Package1"));
-        offer.package3VC = On(View<BaseViewController>("Package3"));
-        On(offer);
+        var offer = HomeWithOffers();
         var reviewHidden = On(Widget<ReviewModeDisabler>("GiftButton"));
         Host.Run(10);
         Assert.True(Shown(offer.package1VC));
