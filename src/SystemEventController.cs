@@ -52,6 +52,7 @@ public class SystemEventController : TankWorldBase
         }
         DataBaseController.SetExitSecond ();
         BaseDataBase.SharedDataBase.SaveDB ();
+        GameCenterController.Instance.ReportScore (DataBaseController.GetScore ());
     }
 
     void OnLevelWasLoaded ()

@@ -299,9 +299,15 @@ public class BattleTests : GameTest
         Assert.True(tank.GetComponent<ConstantForce>().force.y > 0);
         Assert.Equal(4f, tank.rigidBody.drag);
 
+        tank.rigidBody.useGravity = true;          // left to itself it floats at rest, partly under water
+        Host.RunSeconds(5f);
+        Assert.InRange(floating.InWaterPercent, 0.5f, 0.9f);
+        Assert.InRange(tank.rigidBody.velocity.magnitude, 0f, 0.05f);
+        float y = tank.transform.position.y;
         water.transform.position = new Vector3(0, 1, 0);
-        Host.Run(1);
+        Host.RunSeconds(5f);
         Assert.Equal(1f, floating.waterY);
+        Assert.InRange(tank.transform.position.y - y, 0.95f, 1.05f);
 
         tank.rigidBody.isKinematic = true;
         tank.transform.position = new Vector3(0, -2, 0);

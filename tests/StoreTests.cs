@@ -504,6 +504,19 @@ public class StoreTests : GameTest
         Assert.True(Shown(offer.package1VC));
         Assert.True(IfShowPackageController.package1Showed);
         Assert.True(reviewHidden.gameObject.activeSelf);
+
+        // The version under review: back in the app, the server's review mode hides what it disables.
+        string folder = GameServer.DataFolder;
+        GameServer.DataFolder = Directory.CreateDirectory(Path.Combine(dataPath, "server")).FullName;
+        File.WriteAllText(Path.Combine(GameServer.DataFolder, "showpackage.txt"), "vip,0;reviewMode,1");
+        try
+        {
+            Assert.NotNull(SystemEventController.SharedSystemEventController);
+            Host.SendApplicationPause(false);
+            Until(() => IfShowPackageController.ReviewMode);
+        }
+        finally { GameServer.DataFolder = folder; }
+        Assert.False(On(Place<ReviewModeDisabler>("GiftButton")).gameObject.activeSelf);
     }
 
     static ShareButton ShareButton(ShareButton.ButtonType type)

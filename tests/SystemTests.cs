@@ -224,7 +224,9 @@ public class SystemTests : GameTest
         Assert.Contains(new System.Collections.Generic.KeyValuePair<long, string>(4321, "LB_Score"), Social.reportedScores);
         Host.SendApplicationPause(false);
         Host.RunSeconds(50f);
-        Host.SendApplicationQuit();                // quit alone saves again: 100 s
+        DataBaseController.SetScore(4500);
+        Host.SendApplicationQuit();                // quit alone saves again (100 s) and reports
+        Assert.Contains(new System.Collections.Generic.KeyValuePair<long, string>(4500, "LB_Score"), Social.reportedScores);
 
         Restart();
         Assert.Equal(3, DataBaseController.GetEnergylikeCount("TankGasoline"));

@@ -1,5 +1,5 @@
 // Stand-in for the game's web server: ServerSwitch.php, GetAnnouncement.php, ShowPackage.php and ExchangeCode.php
-// answered on 127.0.0.1 from the files in data/ (announcement.txt, showpackage.txt, codes.txt).
+// answered on 127.0.0.1 from the files in data/ (announcement.txt, showpackage.txt, codes.txt) or in DataFolder.
 using System;
 using System.Collections.Specialized;
 using System.IO;
@@ -14,9 +14,12 @@ public static class GameServer
     static HttpListener listener;
     static string baseUrl;
 
+    // The folder the answers are read from; a test may point it at its own files.
+    public static string DataFolder = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "data");
+
     static string DataFile(string name)
     {
-        return File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "data", name)).Trim();
+        return File.ReadAllText(Path.Combine(DataFolder, name)).Trim();
     }
 
     // Starts the server (once) and returns its base URL, e.g. "http://127.0.0.1:40123/".
