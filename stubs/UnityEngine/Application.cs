@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Application (level loading, platform, paths, language, URLs).
 namespace UnityEngine
 {
-    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
     public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41 }
 
@@ -16,7 +16,7 @@ namespace UnityEngine
         public static string persistentDataPath { get { return s_persistentDataPath; } }
         public static string dataPath { get { return System.AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
         public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static RuntimePlatform platform { get { return Host.Platform; } }
         public static SystemLanguage systemLanguage { get { return Host.SystemLanguage; } }
         public static string version { get { return "1.0"; } }
         public static int targetFrameRate { get { return s_targetFrameRate; } set { s_targetFrameRate = value; } }

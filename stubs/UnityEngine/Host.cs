@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static string pendingLevel;
 
         public static SystemLanguage SystemLanguage = SystemLanguage.English;
+        public static RuntimePlatform Platform = RuntimePlatform.Android;
         public static readonly List<string> OpenedURLs = new List<string>();
 
         internal static event Action reset, fixedStep, frameEnd;
@@ -36,6 +37,7 @@ namespace UnityEngine
             Application.s_loadedLevelName = "";
             Application.s_targetFrameRate = -1;
             SystemLanguage = SystemLanguage.English;
+            Platform = RuntimePlatform.Android;
             OpenedURLs.Clear();
             if (reset != null) reset();
         }
