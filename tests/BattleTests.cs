@@ -19,14 +19,10 @@ public class BattleTests : GameTest
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
         var ui = new GameObject("UI Camera") { tag = "UICamera" }.AddComponent<Camera>();
         ui.orthographic = true; ui.orthographicSize = 360; ui.cullingMask = 1 << 5;
-        var gsc = Place<GameSceneController>("GameSceneController");
-        gsc.gameObject.AddComponent<EasyTouch>();
-        gsc.gameObject.SetActive(true);
+        BattleScene().gameObject.SetActive(true);
+        ground = GameObject.Find("Ground").GetComponent<Collider>();
         var playerRoot = new GameObject("PlayerRoot") { tag = "PlayerTankSpawnRoot" }.transform;
         enemyRoot = new GameObject("EnemyRoot") { tag = "EnemyTankSpawnRoot" }.transform;
-        ground = new GameObject("Ground").AddComponent<BoxCollider>();
-        ((BoxCollider)ground).size = new Vector3(200, 1, 200);
-        ground.transform.position = new Vector3(0, -0.5f, 0);
         var tank = TankWorldBase.InstantiateResourceAndSetRoot("0PlayerTanks/FireTank", playerRoot).GetComponent<FireTank>();
         OnGround(tank);
         Host.Run(1);

@@ -37,6 +37,17 @@ public abstract class GameTest : IDisposable
         return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
+    // What a battle scene holds: the scene controller with EasyTouch (inactive, for the test to finish) and a ground.
+    protected static GameSceneController BattleScene()
+    {
+        var gsc = Place<GameSceneController>("GameSceneController");
+        gsc.gameObject.AddComponent<EasyTouch>();
+        var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+        ground.size = new Vector3(200, 1, 200);
+        ground.transform.position = new Vector3(0, -0.5f, 0);
+        return gsc;
+    }
+
     protected static void Set(object target, string field, object value)
     {
         var type = target.GetType();

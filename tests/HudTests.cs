@@ -19,12 +19,7 @@ public class HudTests : GameTest
     {
         Application.LoadLevel("0_1");
         Host.Run(1);
-        var gsc = Place<GameSceneController>("GameSceneController");
-        gsc.gameObject.AddComponent<EasyTouch>();
-        gsc.gameObject.SetActive(true);
-        var ground = new GameObject("Ground").AddComponent<BoxCollider>();
-        ground.size = new Vector3(200, 1, 200);
-        ground.transform.position = new Vector3(0, -0.5f, 0);
+        BattleScene().gameObject.SetActive(true);
         var root = new GameObject("PlayerTankSpawnRoot").AddComponent<GameOverDetector>();
         root.gameOvered = true;   // no game over here
         tank = TankWorldBase.InstantiateResourceAndSetRoot("0PlayerTanks/FireTank", root.transform).GetComponent<SkillTankBody>();

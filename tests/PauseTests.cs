@@ -46,7 +46,8 @@ public class PauseTests : GameTest
 
     static int Gasoline { get { return TankGasolineController.Instance.CurrentEnergyCount; } }
 
-    PauseViewController PauseView()
+    // The pause view, and the pause button (it also shows the view) clicked.
+    PauseViewController Paused()
     {
         var pv = Place<PauseViewController>("PauseView");
         pv.tweenTarget = new GameObject("PausePanel");
@@ -55,26 +56,21 @@ public class PauseTests : GameTest
         pv.restartButton = new GameObject("Restart");
         pv.grid = new GameObject("Grid").AddComponent<UIGrid>();
         pv.gameObject.SetActive(true);
-        return pv;
-    }
-
-    GameObject PauseButton(PauseViewController pv)
-    {
         var pause = Button(GameSceneButton.ButtonType.PauseButton);
-        var go = pause.AddComponent<GoToViewButton>();   // the pause button also shows the pause view
+        var go = pause.AddComponent<GoToViewButton>();
         go.targetView = pv;
         go.controlCenter = center;
-        return pause;
+        pause.SendMessage("OnClick");
+        Host.Run(1);
+        Assert.True(pv.tweenTarget.activeSelf);
+        return pv;
     }
 
     [Fact]
     public void J40_PauseAndLevelButtons()
     {
         Battle("0_1");
-        var pv = PauseView();
-        PauseButton(pv).SendMessage("OnClick");
-        Host.Run(1);
-        Assert.True(pv.tweenTarget.activeSelf);
+        var pv = Paused();
         Assert.True(pv.restartButton.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         Assert.False(TouchOn);
@@ -132,10 +128,7 @@ public class PauseTests : GameTest
         Assert.Equal(1, HomeSceneController.level);
 
         Battle("R0_0");
-        var pv = PauseView();
-        PauseButton(pv).SendMessage("OnClick");
-        Host.Run(1);
-        Assert.True(pv.tweenTarget.activeSelf);
+        var pv = Paused();
         Assert.False(pv.restartButton.activeSelf);
         Click(GameSceneButton.ButtonType.Next);
         Assert.Equal(SceneName.home, Application.loadedLevelName);

@@ -15,12 +15,7 @@ public class TeachTests : GameTest
         cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         cam.transform.position = new Vector3(0, 30, 0);
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-        var gsc = Place<GameSceneController>("GameSceneController");
-        gsc.gameObject.AddComponent<EasyTouch>();
-        gsc.gameObject.SetActive(true);
-        var ground = new GameObject("Ground").AddComponent<BoxCollider>();
-        ground.size = new Vector3(200, 1, 200);
-        ground.transform.position = new Vector3(0, -0.5f, 0);
+        BattleScene().gameObject.SetActive(true);
         help = Place<ShowHelpGestureController>("HelpGesture");
         help.swipeUpPt = Hint<BasePlayTween>("SwipeUp");
         help.swipeDownPt = Hint<BasePlayTween>("SwipeDown");
