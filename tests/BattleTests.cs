@@ -116,6 +116,17 @@ public class BattleTests : GameTest
         t.SendMessage("OnCollisionEnter", new Collision(ground));
     }
 
+    // A control box as a level holds it: trigger, model and its sound.
+    static GameObject ControlBox<T>() where T : Component
+    {
+        var box = new GameObject(typeof(T).Name);
+        box.AddComponent<BoxCollider>().isTrigger = true;
+        box.AddComponent<MeshRenderer>();
+        box.AddComponent<AudioSource>().clip = new AudioClip { length = 0.5f };
+        box.AddComponent<T>();
+        return box;
+    }
+
     static void Touch(TouchPhase phase, Vector2 at) { Input.SetTouches(new Touch { fingerId = 0, position = at, phase = phase }); Host.Run(1); }
 
     void Tap(Vector3 world)
@@ -146,22 +157,14 @@ public class BattleTests : GameTest
         Assert.True(Vector3.Dot(tank.transform.forward, Vector3.right) > 0.99f);
 
         float x = tank.transform.position.x;
-        var mirror = new GameObject("MirrorControlBox");
-        mirror.AddComponent<BoxCollider>().isTrigger = true;
-        mirror.AddComponent<MeshRenderer>();
-        mirror.AddComponent<AudioSource>().clip = new AudioClip { length = 0.5f };
-        mirror.AddComponent<MirrorControlBox>();
+        var mirror = ControlBox<MirrorControlBox>();
         mirror.SendMessage("OnTriggerEnter", tank.colliderCpnt);
         Host.Run(10);
         Assert.True(tank.transform.position.x < x - 0.5f);
         Assert.True(Vector3.Dot(tank.transform.forward, -Vector3.right) > 0.99f);
 
         x = tank.transform.position.x;
-        var normal = new GameObject("NormalControlBox");
-        normal.AddComponent<BoxCollider>().isTrigger = true;
-        normal.AddComponent<MeshRenderer>();
-        normal.AddComponent<AudioSource>().clip = new AudioClip { length = 0.5f };
-        normal.AddComponent<NormalControlBox>();
+        var normal = ControlBox<NormalControlBox>();
         normal.SendMessage("OnTriggerEnter", tank.colliderCpnt);
         Host.Run(10);
         Assert.True(tank.transform.position.x > x + 0.5f);
