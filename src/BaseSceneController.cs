@@ -7,6 +7,7 @@ public class BaseSceneController : TankWorldBase
     public static BGMusicController bgCtrl;
     public static QualityController qualityController;
     public static TimeCDController timeCDController;
+    public static IAPController iapController;
     protected virtual void Start() {
         if (dc == null) {
             dc = DataController.SharedDataController;
@@ -23,6 +24,9 @@ public class BaseSceneController : TankWorldBase
         if (timeCDController == null) {
             timeCDController = new GameObject("TimeCDController").AddComponent<TimeCDController>();
             DontDestroyOnLoad(timeCDController.gameObject);
+        }
+        if (iapController == null) {
+            iapController = IAPController.Instance;
         }
     }
 

@@ -487,6 +487,10 @@ public class DataBaseController
 
     public static int GetScore()
     {
+        if (!HasKey(strScore))
+        {
+            SetInt(strScore, 0);
+        }
         return GetInt(strScore);
     }
 
@@ -497,6 +501,10 @@ public class DataBaseController
 
     public static int GetRandomModeScore()
     {
+        if (!HasKey(strRandomModeScore))
+        {
+            SetInt(strRandomModeScore, 0);
+        }
         return GetInt(strRandomModeScore);
     }
     public static void SetRandomModeScore(int v)

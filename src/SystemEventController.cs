@@ -52,7 +52,6 @@ public class SystemEventController : TankWorldBase
         }
         DataBaseController.SetExitSecond ();
         BaseDataBase.SharedDataBase.SaveDB ();
-        GameCenterController.Instance.ReportScore (DataBaseController.GetScore ());
     }
 
     void OnLevelWasLoaded ()

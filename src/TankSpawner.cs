@@ -68,6 +68,7 @@ public class TankSpawner : TankWorldBase {
 			}
 		} else {
 			totalCountOfEnemyTank = int.MaxValue;
+			infI = -1;
 			SetInfinityHardness();
 		}
 		SpawnPlayerTank();

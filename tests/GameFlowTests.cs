@@ -93,7 +93,7 @@ public class GameFlowTests : GameTest
         Assert.True(DataBaseController.IfStageLevelPassed(0, 1));
         Assert.Equal(coins + bonus, DataBaseController.GetCoinCount());
         Assert.Equal(cubes + 1, DataBaseController.GetCubeCount());
-        Assert.True(DataBaseController.GetScore() >= bonus + 100);
+        Assert.Equal(gsc.resultVC.totalScore.numberLbl.text, DataBaseController.GetScore().ToString());   // the first win's score
         Assert.Equal(4, TankGasolineController.Instance.CurrentEnergyCount);
         Assert.True(gsc.resultVC.tweenTarget.activeSelf);
         Assert.Equal(bonus.ToString(), gsc.resultVC.totalCoins.numberLbl.text);
@@ -120,13 +120,14 @@ public class GameFlowTests : GameTest
         Object.Destroy(enemyRoot.GetChild(0).gameObject);
         Host.Run(2);
         Assert.Equal(coins + 400, DataBaseController.GetCoinCount());
+        Host.RunSeconds(2f);
+        Assert.Equal(gsc.resultVC.totalScore.numberLbl.text, DataBaseController.GetRandomModeScore().ToString());   // the first random win's score
         Assert.Equal(1, DataBaseController.GetRandomModeTankWinTimes(tank) + DataBaseController.GetPlayerTankExperience(tank));
         Assert.True(gsc.resultVC.tweenTarget.activeSelf);
     }
 
     ReviveViewController Revivable()
     {
-        Assert.NotNull(IAPController.Instance);   // the store, started with the game's other permanent parts
         Place<ReviveController>("ReviveController").gameObject.SetActive(true);
         var rv = View<ReviveViewController>("Revive");
         Fill(rv);

@@ -416,24 +416,29 @@ public class HomeTests : GameTest
     [Fact]
     public void J13_Infinity_battle_loads_I0_0_and_raises_wave_and_enemy_level_whenever_the_field_is_nearly_clear()
     {
-        Home();
-        Click(Shown(Place<InfinityStageButton>("InfinityStageButton")));
-        Host.Run(2);
-        Assert.Equal("I0_0", Application.loadedLevelName);
+        System.Func<int[]> field = () => new[] { Alive(ObjectTag.enemyTankSpawnRoot), EnemyTankPropertyTable.infinityModeTankLevel };
+        System.Func<int[]> battle = () =>
+        {
+            Home();
+            Click(Shown(Place<InfinityStageButton>("InfinityStageButton")));
+            Host.Run(2);
+            Assert.Equal("I0_0", Application.loadedLevelName);
+            Shown(Spawner(0, SpawnScene(6)));
+            Host.Run(1);
+            return field();
+        };
+        var waves = new System.Collections.Generic.List<int[]> { battle() };
         Assert.Equal(5, TankGasolineController.Instance.CurrentEnergyCount);
-
-        Shown(Spawner(0, SpawnScene(6)));
-        Host.Run(1);
-        var waves = new System.Collections.Generic.List<int[]> { new[] { Alive(ObjectTag.enemyTankSpawnRoot), EnemyTankPropertyTable.infinityModeTankLevel } };
         for (int wave = 0; wave < 4; wave++)
         {
             foreach (Transform e in GameObject.FindWithTag(ObjectTag.enemyTankSpawnRoot).transform.Cast<Transform>().ToArray())
                 Object.DestroyImmediate(e.gameObject);
             Host.Run(1);
-            waves.Add(new[] { Alive(ObjectTag.enemyTankSpawnRoot), EnemyTankPropertyTable.infinityModeTankLevel });
+            waves.Add(field());
         }
 
         Assert.Equal(new[] { new[] { 2, 0 }, new[] { 2, 1 }, new[] { 2, 1 }, new[] { 3, 2 }, new[] { 4, 2 } }, waves);
+        Assert.Equal(new[] { 2, 0 }, battle());   // a second infinity battle in the same session starts at its first wave
     }
 
     [Fact]

@@ -9,10 +9,11 @@ using Xunit;
 
 public class StoreTests : GameTest
 {
-    // The first run's saved defaults (as StartSceneController writes them), then the Home scene.
+    // The game's first start (its permanent parts and saved defaults), then the Home scene.
     static void Home()
     {
-        foreach (var d in DataController.SharedDataController.GetComponentsInChildren<BaseData>()) d.SaveData();
+        On(Place<StartSceneController>("StartSceneController"));
+        Host.Run(1);
         Application.LoadLevel(SceneName.home);
         Host.Run(1);
     }
@@ -217,11 +218,12 @@ public class StoreTests : GameTest
     {
         Home(); var alert = Alert(); Store();
         On(Place<AnalyticsController>("Analytics"));
-        var iap = IAPController.Instance;
         var vip = On(Buy<PackagePurchaseButton>(ProductID.vip));
+        var coins = On(Buy<BasePurchaseButton>(ProductID.coin_level1));
         Host.Run(2);
         Assert.Equal("$1.99", DataBaseController.GetIAPPrice("vip"));
         Assert.Equal("$1.99", vip.priceLabel.text);
+        Assert.Equal("$0.99", coins.priceLabel.text);
 
         vip.SendMessage("OnClick");
         Assert.Equal("Alt_Purchasing", alert.contentLabelLocalize.key);
@@ -233,7 +235,7 @@ public class StoreTests : GameTest
         Assert.Equal("Alt_RestoreFailed", alert.contentLabelLocalize.key);
 
         com.unity3d.player.UnityPlayer.paid = true;
-        Click(On(Buy<BasePurchaseButton>(ProductID.coin_level1)), 2);
+        Click(coins, 2);
         Assert.Equal(1000 + IAPValues.GetQuantity(ProductID.coin_level1), Coins);
         Click(vip, 2);
         Assert.True(TankWorldBase.IsVIP);

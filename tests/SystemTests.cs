@@ -216,17 +216,19 @@ public class SystemTests : GameTest
     public void J7_Quit_saves_gasoline_and_score_then_the_next_start_recharges_and_resume_checks_bonus_and_packages()
     {
         Assert.NotNull(SystemEventController.SharedSystemEventController);
+        Host.SendApplicationPause(true);           // before any battle the score is 0
+        Host.SendApplicationPause(false);
         var gasoline = TankGasolineController.Instance;
         for (int i = 0; i < 3; i++) gasoline.ConsumeOnce();
         DataBaseController.SetScore(4321);
         Host.RunSeconds(50f);
         Host.SendApplicationPause(true);           // the player leaves the app for a while (saves 50 s)
-        Assert.Contains(new System.Collections.Generic.KeyValuePair<long, string>(4321, "LB_Score"), Social.reportedScores);
         Host.SendApplicationPause(false);
         Host.RunSeconds(50f);
         DataBaseController.SetScore(4500);
-        Host.SendApplicationQuit();                // quit alone saves again (100 s) and reports
-        Assert.Contains(new System.Collections.Generic.KeyValuePair<long, string>(4500, "LB_Score"), Social.reportedScores);
+        Host.SendApplicationPause(true);           // the device pauses the app before it quits (saves 100 s)
+        Host.SendApplicationQuit();
+        Assert.Equal(new[] { 0L, 4321, 4500 }, Social.reportedScores.Select(r => r.Key));
 
         Restart();
         Assert.Equal(3, DataBaseController.GetEnergylikeCount("TankGasoline"));
