@@ -35,5 +35,18 @@ public class DeveloperTests : GameTest
         Assert.Equal(20000, DataBaseController.GetCubeCount());
         Assert.True(DataBaseController.IfStageLevelUnlocked(1, 2));
         Assert.True(DataBaseController.IfTankUnlocked(TankType.SpaceTank));
+
+        new GameObject("Example").AddComponent<Example>();   // the analytics sample's two buttons, clicked in turn
+        Host.Run(1);
+        Umeng.Analytics.events.Clear();
+        foreach (var click in new[] { new Vector2(400, 150), new Vector2(200, 380), new Vector2(700, 150) })
+        {
+            Input.SetMouse(new Vector3(click.x, Screen.height - click.y));
+            Input.SetMouseButton(0, true);
+            Host.Run(1);
+            Input.SetMouseButton(0, false);
+            Host.Run(1);
+        }
+        Assert.Equal(new[] { "StartLevel,your level name", "FinishLevel,your level name" }, Umeng.Analytics.events);
     }
 }

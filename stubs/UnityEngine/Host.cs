@@ -63,6 +63,7 @@ namespace UnityEngine
                 CallAll("Update");
                 RunInvokesAndCoroutines();
                 CallAll("LateUpdate");
+                CallAll("OnGUI");
                 if (frameEnd != null) frameEnd();
                 RunDestroys();
                 if (pendingLevel != null) LoadLevel();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: renderers, lights, quality/render settings, immediate GUI, cursor (state only; nothing is drawn).
+// Stand-in for the Unity engine: renderers, lights, quality/render settings, immediate GUI (buttons answer the mouse), cursor (state only; nothing is drawn).
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -74,7 +74,13 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static bool Button(Rect position, string text) { return false; }
+        // True in the frame the left mouse button is released over the button; GUI measures y from the top.
+        public static bool Button(Rect position, string text)
+        {
+            Vector3 m = Input.mousePosition;
+            float y = Screen.height - m.y;
+            return Input.GetMouseButtonUp(0) && m.x >= position.x && m.x < position.x + position.width && y >= position.yMin && y < position.yMax;
+        }
 
         public static void DrawTexture(Rect position, Texture image) { }
     }
