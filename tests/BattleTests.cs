@@ -14,7 +14,7 @@ public class BattleTests : GameTest
     FireTank Battle(string level = "1_3")
     {
         if (level != null) { Application.LoadLevel(level); Host.Run(1); }
-        cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam = MainCamera();
         cam.transform.position = new Vector3(0, 30, 0);
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
         var ui = new GameObject("UI Camera") { tag = "UICamera" }.AddComponent<Camera>();

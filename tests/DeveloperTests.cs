@@ -6,7 +6,7 @@ public class DeveloperTests : GameTest
     [Fact]
     public void J43_Develop_mode_resets_the_DB_then_continues_and_test_modes_add_coins_and_unlock_all()
     {
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        MainCamera();
         var start = Place<StartSceneController>("StartSceneController");
         start.developModeUI = new GameObject("DevelopModeUI");
         start.developModeUI.SetActive(false);

@@ -50,7 +50,7 @@ public class GameFlowTests : GameTest
         Host.Run(1);
         Application.LoadLevel(level);
         Host.Run(1);
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        MainCamera();
         gsc = Place<GameSceneController>("GameSceneController");
         gsc.gameObject.AddComponent<EasyTouch>();
         gsc.viewControlCenter = gsc.gameObject.AddComponent<BaseViewControlCenter>();

@@ -37,6 +37,19 @@ public abstract class GameTest : IDisposable
         return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
+    // What a test placed, made active (Awake, then Start on the next frame).
+    protected static T On<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
+
+    protected static T Child<T>(Component parent, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go.AddComponent<T>();
+    }
+
+    // The scene's main camera (Camera.main).
+    protected static Camera MainCamera() { return new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>(); }
+
     // What a battle scene holds: the scene controller with EasyTouch (inactive, for the test to finish) and a ground.
     protected static GameSceneController BattleScene()
     {

@@ -38,8 +38,8 @@ public class HomeTests : GameTest
         store = View<PurchaseController>("Store");
         store.viewControlCenter = new GameObject("StoreCenter").AddComponent<BaseViewControlCenter>();
         store.defaultViewControlCenter = center;
-        store.targetViews = new BaseViewController[] { Shown(View<BaseViewController>("Coins")), Shown(View<BaseViewController>("Cubes")), Shown(View<BaseViewController>("Special")) };
-        Shown(store);
+        store.targetViews = new BaseViewController[] { On(View<BaseViewController>("Coins")), On(View<BaseViewController>("Cubes")), On(View<BaseViewController>("Special")) };
+        On(store);
     }
 
     static int views;
@@ -56,21 +56,12 @@ public class HomeTests : GameTest
         return v;
     }
 
-    static T Shown<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
-
     static T Tween<T>(GameObject go) where T : UITweener
     {
         var t = go.AddComponent<T>();
         t.enabled = false;
         t.duration = 0.3f;
         return t;
-    }
-
-    static T Child<T>(Component parent, string name) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
     }
 
     AlertViewConfirmButton AlertButton(AlertViewConfirmButton.AlertViewButton type)
@@ -107,7 +98,7 @@ public class HomeTests : GameTest
         card.cubeSp = Child<UISprite>(card, "Cube");
         card.bgSp = card.gameObject.AddComponent<UISprite>();
         card.gameObject.AddComponent<FontSetter>();
-        return Shown(Scroll<LevelViewController>("LevelView", card));
+        return On(Scroll<LevelViewController>("LevelView", card));
     }
 
     StageViewController StageView(BaseViewController intro)
@@ -124,7 +115,7 @@ public class HomeTests : GameTest
         v.movieButton = View<BaseViewController>("MovieButton");
         Set(v, "viewControlCenter", center);
         Set(v, "introTankViewVC", intro);
-        return Shown(v);
+        return On(v);
     }
 
     HomeSceneController HomeController()
@@ -132,9 +123,9 @@ public class HomeTests : GameTest
         var home = Place<HomeSceneController>("HomeSceneController");
         home.viewControlCenter = center;
         home.levelViewController = LevelView();
-        home.switchTankViewController = Shown(View<BaseViewController>("SwitchTankView"));
+        home.switchTankViewController = On(View<BaseViewController>("SwitchTankView"));
         var bonus = Scroll<DailyBonusViewController>("DailyBonusView", Place<LevelButton>("Unused"));
-        bonus.logDayView = Shown(Place<DailyBonusLogDayView>("LogDays"));
+        bonus.logDayView = On(Place<DailyBonusLogDayView>("LogDays"));
         bonus.logDayView.logSprites = new UISprite[0];
         bonus.staticItems = Enumerable.Range(0, 7).Select(i =>
         {
@@ -147,7 +138,7 @@ public class HomeTests : GameTest
             day.dayLabel = Child<UILabel>(day, "Day");
             return (BaseScrollViewItem)day;
         }).ToArray();
-        home.dailyBonusViewController = Shown(bonus);
+        home.dailyBonusViewController = On(bonus);
         return home;
     }
 
@@ -163,7 +154,7 @@ public class HomeTests : GameTest
         HomeSceneController.level = 2;
         HomeSceneController.shouldOpenDialyBonusView = true;
         Home();
-        var home = Shown(HomeController());
+        var home = On(HomeController());
         Host.Run(2);
 
         Assert.Same(home.dailyBonusViewController, center.currentActiveViewController);
@@ -172,7 +163,7 @@ public class HomeTests : GameTest
         Assert.False(home.levelViewController.Presented);
 
         Home();
-        home = Shown(HomeController());
+        home = On(HomeController());
         Host.Run(2);
 
         Assert.Same(home.levelViewController, center.currentActiveViewController);
@@ -189,13 +180,13 @@ public class HomeTests : GameTest
         HomeSceneController.shouldOpenDialyBonusView = true;
         Home();
         var home = HomeController();
-        var stages = home.stageViewController = StageView(Shown(View<BaseViewController>("IntroTankView")));
+        var stages = home.stageViewController = StageView(On(View<BaseViewController>("IntroTankView")));
         var random = Child<BaseScrollViewStaticItem>(stages.scrollViewRoot, "RandomButton");
         random.sps = new UISprite[0];
         stages.baseItem.transform.parent = null;
         stages.baseItem.transform.parent = stages.scrollViewRoot;
         stages.staticItems = new BaseScrollViewItem[] { random };
-        Shown(home);
+        On(home);
         Host.Run(2);
 
         Assert.Same(stages, center.currentActiveViewController);
@@ -210,13 +201,13 @@ public class HomeTests : GameTest
     public void J9_GoToViewButton_swaps_views_and_moves_the_camera_and_the_alert_answers_OK_or_Cancel()
     {
         Home();
-        var homeView = Shown(View<BaseViewController>("HomeView"));
-        var target = Shown(View<BaseViewController>("UpgradeView"));
+        var homeView = On(View<BaseViewController>("HomeView"));
+        var target = On(View<BaseViewController>("UpgradeView"));
         target.cameraFOV = 30;
         target.activeBlurOperation = target.blurCamera = true;
         center.ShowTargetView(homeView);
         Host.RunSeconds(1);
-        var button = Shown(Place<GoToViewButton>("GoToUpgrade"));
+        var button = On(Place<GoToViewButton>("GoToUpgrade"));
         button.targetView = target;
         button.controlCenter = center;
 
@@ -251,7 +242,7 @@ public class HomeTests : GameTest
     public void J10_Centring_a_stage_makes_its_tank_current_and_a_click_opens_its_levels_or_the_tank_intro()
     {
         Home();
-        var intro = Shown(View<BaseViewController>("IntroTankView"));
+        var intro = On(View<BaseViewController>("IntroTankView"));
         var levels = LevelView();
         var stages = StageView(intro);
         center.ShowTargetView(stages);
@@ -396,14 +387,14 @@ public class HomeTests : GameTest
         DataBaseController.SetTankUnlocked(TankType.PuppetTank);
         DataBaseController.SetPlayerTankExperience(TankType.FireTank, 3);
         DataBaseController.SetPlayerTankExperience(TankType.PuppetTank, 3);
-        Click(Shown(Place<RandomStageButton>("RandomStageButton")));
+        Click(On(Place<RandomStageButton>("RandomStageButton")));
         Host.Run(2);
 
         Assert.Equal(5, TankGasolineController.Instance.CurrentEnergyCount);
         Assert.Matches("^(R0_[012]|R1_0)$", Application.loadedLevelName);
 
         var places = SpawnScene(6);
-        var spawners = Enumerable.Range(0, 4).Select(i => Shown(Spawner(i, places))).ToArray();
+        var spawners = Enumerable.Range(0, 4).Select(i => On(Spawner(i, places))).ToArray();
         Host.Run(2);
 
         Assert.Single(spawners, s => s != null);
@@ -420,10 +411,10 @@ public class HomeTests : GameTest
         System.Func<int[]> battle = () =>
         {
             Home();
-            Click(Shown(Place<InfinityStageButton>("InfinityStageButton")));
+            Click(On(Place<InfinityStageButton>("InfinityStageButton")));
             Host.Run(2);
             Assert.Equal("I0_0", Application.loadedLevelName);
-            Shown(Spawner(0, SpawnScene(6)));
+            On(Spawner(0, SpawnScene(6)));
             Host.Run(1);
             return field();
         };
@@ -448,12 +439,12 @@ public class HomeTests : GameTest
         var button = Place<SwitchTankButton>("SwitchRight");
         button.direction = LeftRightDirection.right;
         button.lastCount = Child<UILabel>(button, "Count");
-        Shown(button);
-        var root = Shown(Place<ShowTankRoot>("ShowTankRoot"));
+        On(button);
+        var root = On(Place<ShowTankRoot>("ShowTankRoot"));
         var intro = View<IntroduceTankViewController>("IntroView");
         intro.tankName = Child<TypewriterEffect>(intro, "Name").gameObject.AddComponent<UILocalize>();
         intro.tankIntrol = Child<TypewriterEffect>(intro, "Intro").gameObject.AddComponent<UILocalize>();
-        Shown(intro);
+        On(intro);
         Assert.Equal("3", button.lastCount.text);
 
         Click(button);
@@ -465,19 +456,19 @@ public class HomeTests : GameTest
         Assert.Same(root.transform, root.tankBody.transform.parent);
         Assert.Equal(Localization.Get("PuppetTankIntroduce"), intro.tankIntrol.GetComponent<UILabel>().text);
 
-        Click(Shown(Place<ShowTankButton>("ShowTankButton")));
+        Click(On(Place<ShowTankButton>("ShowTankButton")));
         Host.Run(2);
         Assert.Equal("Show1", Application.loadedLevelName);
 
-        Shown(Place<Camera>("Main Camera")).tag = "MainCamera";
+        MainCamera();
         var play = Place<LoadPlayLevel>("LoadPlayLevel");
         play.gameObject.AddComponent<MeshRenderer>();
-        Shown(play);
+        On(play);
         Host.RunSeconds(3);
         Assert.Equal(SceneName.home, Application.loadedLevelName);
 
         Home();
-        var home = Shown(HomeController());
+        var home = On(HomeController());
         Host.Run(2);
         Assert.Same(home.switchTankViewController, center.currentActiveViewController);
         Assert.True(home.switchTankViewController.Presented);
@@ -492,7 +483,7 @@ public class HomeTests : GameTest
             var b = Place<SwitchTankButton>("Switch" + d);
             b.direction = d;
             b.lastCount = Child<UILabel>(b, "Count");
-            return Shown(b);
+            return On(b);
         }).ToArray();
 
         Click(buttons[0]);
@@ -512,7 +503,7 @@ public class HomeTests : GameTest
         var coins = Place<CoinCountButton>("CoinCount");
         coins.countLabel = Child<UILabel>(coins, "Label");
         coins.gotoPurchaseViewOnClick = true;
-        Shown(coins);
+        On(coins);
         Host.Run(1);
         Assert.Equal("12,345", coins.countLabel.text);
 

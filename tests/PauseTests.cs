@@ -16,7 +16,7 @@ public class PauseTests : GameTest
         }
         Application.LoadLevel(level);
         Host.Run(1);
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        MainCamera();
         var gsc = Place<GameSceneController>("GameSceneController");
         gsc.gameObject.AddComponent<EasyTouch>();
         center = gsc.viewControlCenter = gsc.gameObject.AddComponent<BaseViewControlCenter>();

@@ -12,7 +12,7 @@ public class SkillTests : GameTest
     {
         Application.LoadLevel("0_1");
         Host.Run(1);
-        cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam = MainCamera();
         cam.transform.position = new Vector3(0, 30, 0);
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
         BattleScene().gameObject.SetActive(true);

@@ -29,7 +29,7 @@ public class StartTests : GameTest
             Host.Reset(dataPath);
             typeof(GameTest).GetMethod("RestoreStatics", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
         }
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        MainCamera();
         Place<StartSceneController>("StartSceneController").gameObject.SetActive(true);
         Host.RunSeconds(1.9f);
         Assert.Equal("", Application.loadedLevelName);

@@ -18,7 +18,6 @@ public class StoreTests : GameTest
         Host.Run(1);
     }
 
-    static T On<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
     static T Widget<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
     static GameObject Hidden(string name) { var g = new GameObject(name); g.SetActive(false); return g; }
     // A view whose panel fades in and out (0.1 s), hidden until presented.
@@ -408,8 +407,7 @@ public class StoreTests : GameTest
     public void J22_Gasoline_six_units_one_per_level_back_every_240_s_and_an_offer_at_zero()
     {
         Home();
-        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-        cam.AddComponent<Camera>();
+        MainCamera();
         var dots = Gasoline();
         Assert.Equal(6, TankGasolineController.Instance.CurrentEnergyCount);
         Assert.True(dots.gasolineDots.All(d => d.gameObject.activeSelf && d.color == Color.green));

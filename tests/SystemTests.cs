@@ -15,15 +15,6 @@ public class SystemTests : GameTest
         typeof(GameTest).GetMethod("RestoreStatics", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
     }
 
-    static void Camera() { new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>(); }
-
-    static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
-    }
-
     [Fact]
     public void J2_Saved_values_survive_a_restart_and_a_damaged_DB_is_set_aside()
     {
@@ -41,7 +32,7 @@ public class SystemTests : GameTest
         // Damaged file: copied to DBSick, the store starts empty and the Start scene still boots.
         File.WriteAllText(BaseDataBase.DBFileName, "not a save file");
         Restart();
-        Camera();
+        MainCamera();
         Place<StartSceneController>("StartSceneController").gameObject.SetActive(true);
         Host.RunSeconds(2.1f);
         Assert.Equal("not a save file", File.ReadAllText(BaseDataBase.DBSickFileName));
@@ -72,7 +63,7 @@ public class SystemTests : GameTest
     [Fact]
     public void J3_LoadScene_fades_the_mask_in_then_loads_and_without_a_mask_loads_at_once()
     {
-        Camera();
+        MainCamera();
         var mask = Place<MaskController>("MaskController");
         var target = new GameObject("Mask");
         mask.maskSp = target.AddComponent<UISprite>();
@@ -94,7 +85,7 @@ public class SystemTests : GameTest
         Assert.Equal("Home", Application.loadedLevelName);
 
         // Home's own camera and no mask: the next load happens on the next frame.
-        Camera();
+        MainCamera();
         LoadSceneController.LoadScene("1_2");
         Host.Run(1);
         Assert.Equal("1_2", Application.loadedLevelName);
@@ -110,7 +101,7 @@ public class SystemTests : GameTest
         Assert.True(music.homeSceneSound.isPlaying);
 
         var button = Place<BGMusicButton>("BGMusicButton");
-        button.sprite = Child<UISprite>(button.gameObject, "Sprite");
+        button.sprite = Child<UISprite>(button, "Sprite");
         button.gameObject.SetActive(true);
         Assert.Equal("Horn", button.sprite.spriteName);
 
@@ -184,11 +175,11 @@ public class SystemTests : GameTest
         trailer.gameObject.SetActive(true);
 
         var view = Place<SelectLanguageViewController>("SelectLanguageView");
-        view.uiScrollView = Child<UIScrollView>(view.gameObject, "ScrollView");
-        view.scrollViewRoot = Child<UIGrid>(view.uiScrollView.gameObject, "Grid").transform;
-        var item = Child<LanguageSelectButton>(view.scrollViewRoot.gameObject, "Item");
-        item.sp = Child<UISprite>(item.gameObject, "Bg");
-        item.lb = Child<UILabel>(item.gameObject, "Name");
+        view.uiScrollView = Child<UIScrollView>(view, "ScrollView");
+        view.scrollViewRoot = Child<UIGrid>(view.uiScrollView, "Grid").transform;
+        var item = Child<LanguageSelectButton>(view.scrollViewRoot, "Item");
+        item.sp = Child<UISprite>(item, "Bg");
+        item.lb = Child<UILabel>(item, "Name");
         view.baseItem = item;
         view.staticItems = new BaseScrollViewItem[0];
         view.gameObject.SetActive(true);

@@ -12,7 +12,7 @@ public class TeachTests : GameTest
     // the gesture hints and the player's FireTank from its prefab at the origin.
     FireTank Scene()
     {
-        cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam = MainCamera();
         cam.transform.position = new Vector3(0, 30, 0);
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
         BattleScene().gameObject.SetActive(true);
