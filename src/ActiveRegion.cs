@@ -14,7 +14,8 @@ public class ActiveRegion : TankWorldBase
 
     void Start()
     {
-        playerTank = GetPlayerTank().transform;
+        GameObject player = GetPlayerTank();
+        playerTank = player == null ? null : player.transform;
         if (playerTank == null)
         {
             Destroy(gameObject);
@@ -43,7 +44,10 @@ public class ActiveRegion : TankWorldBase
     void ActiveObjects()
     {
         startActive = true;
-        CameraController.instance.ShakeCamera();
+        if (shakeCamera)
+        {
+            CameraController.instance.ShakeCamera();
+        }
         int childCount = transform.childCount;
         for (int i = 0; i < childCount; i++)
         {

@@ -59,7 +59,7 @@ public class AegisMortarController : SkillController
         MakeTurretToRightDir();
         Invoke("InvokeStartKeepDir", Mathf.Max(rotateTurretAni.Length, closeGunAni.Length));
         InvokeRepeating("InvokeLaunchMortar", Mathf.Max(rotateTurretAni.Length, closeGunAni.Length) + mortarStartDelay, mortarInterval);
-        Invoke("InvokeCloseMortar", mortarStartDelay + 6 * mortarInterval + mortarStartDelay);
+        Invoke("InvokeCloseMortar", Mathf.Max(rotateTurretAni.Length, closeGunAni.Length) + mortarStartDelay + 6 * mortarInterval + mortarStartDelay);
     }
 
     void InvokeStartKeepDir()

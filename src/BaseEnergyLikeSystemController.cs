@@ -86,7 +86,7 @@ public abstract class BaseEnergyLikeSystemController : TankWorldBase
 						break;
 					}
 				}
-				startUpdateTime = Time.realtimeSinceStartup;	
+				startUpdateTime = Time.realtimeSinceStartup - passed;
 			}
 			else
 			{

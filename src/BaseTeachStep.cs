@@ -129,6 +129,7 @@ public class BaseTeachStep : TankWorldBase
         if (finishWay == FinishWay.OnNoChildren) {
             if (transform.childCount == 0) {
                 OnFinish ();
+                enabled = false;
             }
         }
     }

@@ -45,6 +45,9 @@ public class BaseViewController : BasePlayTween
 		  if (backButton != null){
 				backButton.PresentView(false);
 			}
+			if(setShadowDis){
+				QualitySettings.shadowDistance = originShadowDis;
+			}
 			setShadowDis = false;
 		}
 		

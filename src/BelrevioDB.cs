@@ -173,7 +173,7 @@ public class BelrevioDB : BaseDataBase
 
         foreach (var s in ss)
         {
-            string[] arr = s.Split(new char[] { ',' });
+            string[] arr = s.Split(new char[] { ',' }, 2);
             if (arr.Length == 2 && !dict.ContainsKey(arr[0]) && !string.IsNullOrEmpty(arr[0]))
             {
                 dict.Add(arr[0], arr[1]);

@@ -115,7 +115,7 @@ public class CameraController : TankWorldBase {
 
                 float timePercent = dur / SHAKE_INTERVAL;
 
-                float offsetPercent = Mathf.Cos(timePercent * HALF_PI) - Mathf.Cos((timePercent - Time.deltaTime) * HALF_PI);
+                float offsetPercent = Mathf.Cos(timePercent * HALF_PI) - Mathf.Cos((timePercent - Time.deltaTime / SHAKE_INTERVAL) * HALF_PI);
 
                 transform.position += offsetPercent * cacheShakeRelPos;
 

@@ -40,6 +40,8 @@ public class Damage
 						armorPierce = this.armorPierce,
 						damageRadius = this.damageRadius,
 						force = this.force,
+						upwardsModifier = this.upwardsModifier,
+						forceMode = this.forceMode,
 						damagePos = damagePos,
 						direction = direction,
 						damageSource = damageSource
@@ -205,7 +207,7 @@ public class Damage
 				}
 		
 				foreach (var rgd in rgds) {
-						if ((damagePos - rgd.worldCenterOfMass).sqrMagnitude < damageRadius * damageRadius)
+						if (damageRadius <= 0 || (damagePos - rgd.worldCenterOfMass).sqrMagnitude < damageRadius * damageRadius)
 								rgd.AddExplosionForce (force, damagePos, damageRadius, upwardsModifier, forceMode);
 				}
 		}

@@ -139,6 +139,7 @@ public class E3Missile : BaseTankShell
             Vector3 newTargetPos = transform.position + direction*2*r;
             newTargetPos.y = targetPos.y;
             targetPos = newTargetPos;
+            posDelt = direction*2*r;
         }
 
         aH = speed*speed*0.5f/a;

@@ -27,7 +27,7 @@ public class E4Turret : ViewFieldTurret
     {
         if (tankShell != null)
         {
-            Destroy(tankShell);
+            Destroy(tankShell.gameObject);
         }
     }
 }

@@ -172,7 +172,7 @@ public class ES2DB : BaseDataBase
 
         foreach (var s in ss)
         {
-            string[] arr = s.Split(new char[] { ',' });
+            string[] arr = s.Split(new char[] { ',' }, 2);
             if (arr.Length == 2 && !dict.ContainsKey(arr[0]) && !string.IsNullOrEmpty(arr[0]))
             {
                 dict.Add(arr[0], arr[1]);

@@ -43,7 +43,7 @@ public class ExplosionObject : TankWorldObject
 			TankWorldObject obj = collision.gameObject.GetComponent<TankWorldObject>();
 			if(obj != null && IsHostile(obj)){
 				triggerCollistion = collision;
-				damage.damagePos = collision.contacts[0].point;
+				collisionPos = collision.contacts[0].point;
 				TriggerExplosion();
 			}
 		}
@@ -55,7 +55,7 @@ public class ExplosionObject : TankWorldObject
 			return;
 		}
 		if(explosionCondition == ExplosionCondition.HostileEnterOrNormalObject){
-			TankWorldObject obj = other.attachedRigidbody.GetComponentInChildren<TankWorldObject>();
+			TankWorldObject obj = other.attachedRigidbody != null ? other.attachedRigidbody.GetComponentInChildren<TankWorldObject>() : other.GetComponentInParent<TankWorldObject>();
             triggerCollider = other;
             if((obj != null && IsHostile(obj))
                 || (obj == null)){

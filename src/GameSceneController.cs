@@ -322,7 +322,7 @@ public class GameSceneController : BaseSceneController
 			0 );
 		
 		int finalScore = passScore + GameSceneController.killCount * 10 + GameSceneController.skillUse * 5 + 
-							lifeScore + ( GameSceneController.getCube ? 1 : 0 ) * 100;
+							lifeScore + ( GameSceneController.getCube && v ? 1 : 0 ) * 100;
 		
 		int finalCoin = 
 			passScore;

@@ -16,7 +16,7 @@ public class GrowingNumber : TankWorldBase {
 
 	void Update () {
 		if (startGrowing) {
-			currentNumber += (int)(targetGrowDeltaNumber * Time.unscaledDeltaTime);
+			currentNumber = (int)(targetGrowDeltaNumber * (Time.realtimeSinceStartup - startTime));
 			if (currentNumber >= targetNumber) {
 				currentNumber = targetNumber;
 				startGrowing = false;
@@ -44,6 +44,7 @@ public class GrowingNumber : TankWorldBase {
 		numberLbl.text = currentNumber.ToString ();
 		targetNumber = number;
 		startGrowing = true;
+		startTime = Time.realtimeSinceStartup;
 
 		if ((float)number / (float)growDeltaNumber > maxDuration) {
 			targetGrowDeltaNumber = (int)(number / maxDuration);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class IntroduceTankViewController : BaseViewController 
 {
-	TankType tankType;
+	TankType? tankType;
 	public UILocalize tankName;
 	public UILocalize tankIntrol;
 

@@ -17,14 +17,15 @@ public class OffsetChanger : MonoBehaviour
 		{
 			index = text.IndexOf(w, i);
 			int j = index + w.Length;
-			int t = text[j] - '0';
+			bool minus = text[j] == '-';
+			int t = minus ? 0 : text[j] - '0';
 			int m = 1;
 			for(; text[j + m] >= '0' && text[j + m] <= '9'; m++)
 			{
 				t = t * 10 + (text[j + m] - '0');
 			}
 			text = text.Remove(j, m);
-			text = text.Insert(j, (t  - offset).ToString());
+			text = text.Insert(j, ((minus ? -t : t)  - offset).ToString());
 			i = j;
 		}
 		File.WriteAllText(path, text, System.Text.Encoding.UTF8);

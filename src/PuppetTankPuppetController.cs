@@ -98,6 +98,11 @@ public class PuppetTankPuppetController : SkillController
             return;
         }
         puppetTargetDebuff = PuppetTargetDebuff.AddDebuffTo(puppetTarget);
+        if (puppetTargetDebuff == null)
+        {
+            OnLostPuppet();
+            return;
+        }
         puppetTargetDebuff.InitWithProperty(puppetTarget, puppetTankbody);
 
         speedDebuff = SpeedDebuff.AddDebuffTo(puppetTarget);

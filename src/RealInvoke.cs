@@ -18,7 +18,9 @@ public class RealInvoke : MonoBehaviour
         currentTime += Time.unscaledDeltaTime;
         if (currentTime > timeDelay) {
 
-            callBack.SendMessage (messageName, SendMessageOptions.DontRequireReceiver);
+            if (callBack != null) {
+                callBack.SendMessage (messageName, SendMessageOptions.DontRequireReceiver);
+            }
             Destroy (gameObject);
         }
     }

@@ -46,6 +46,7 @@ public class ShareButton : MonoBehaviour
 
     void OpenObject()
     {
+        checkAniFinish = false;
         gameObject.SetActive(true);
         ani.PlayForward();
     }

@@ -9,7 +9,7 @@ public class StudyRotation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         float angle = Mathf.Acos(Vector3.Dot(transform.up, Vector3.up));
-        transform.Rotate(Vector3.Cross(transform.up, Vector3.up), angle * Mathf.Rad2Deg);
+        transform.Rotate(Vector3.Cross(transform.up, Vector3.up), angle * Mathf.Rad2Deg, Space.World);
 	}
 	
 	// Update is called once per frame

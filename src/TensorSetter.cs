@@ -15,7 +15,7 @@ public class TensorSetter : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (cacheTensorValueM != tensorValueM) {
-			rb.inertiaTensor = rb.inertiaTensor * tensorValueM;
+			rb.inertiaTensor = rb.inertiaTensor / cacheTensorValueM * tensorValueM;
 			cacheTensorValueM = tensorValueM;
 		}
 	}

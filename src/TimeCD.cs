@@ -3,26 +3,33 @@ using System.Collections.Generic;
 
 public class TimeCDController : TankWorldBase
 {
-		static List<TimeCD> timeCDs = new List<TimeCD> ();
+		// Weak references, so that a TimeCD whose owner is gone can be collected; its finalizer then removes it.
+		static List<System.WeakReference> timeCDs = new List<System.WeakReference> ();
 
 		void Update ()
 		{
 				var dt = Time.deltaTime;
-				foreach (var timeCD in timeCDs) {
-						timeCD.UpdateCD (dt);
+				System.WeakReference[] refs;
+				lock (timeCDs) refs = timeCDs.ToArray ();
+				foreach (var r in refs) {
+						var timeCD = r.Target as TimeCD;
+						if (timeCD != null) timeCD.UpdateCD (dt);
 				}
 		}
 
 		public static void AddTimeCD (TimeCD tb)
 		{
-				if (!timeCDs.Contains (tb)) {
-						timeCDs.Add (tb);
+				lock (timeCDs) {
+						if (!timeCDs.Exists (r => r.Target == tb)) {
+								timeCDs.Add (new System.WeakReference (tb));
+						}
 				}
 		}
 
+		// Called from the finalizer thread too: also drops the references already collected.
 		public static void RemoveTimeCD (TimeCD tb)
 		{
-				timeCDs.Remove (tb);
+				lock (timeCDs) timeCDs.RemoveAll (r => r.Target == tb || !r.IsAlive);
 		}
 }
 

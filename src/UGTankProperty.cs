@@ -12,7 +12,7 @@ public class UGTankProperty : BasePlayTween
 
 	public Color[] colors = new Color[] {Color.red, Color.yellow, Color.green};
 
-	TankType tankType;
+	TankType? tankType;
 	int currentLevel;
 	
 	#region property level consistency
@@ -71,7 +71,7 @@ public class UGTankProperty : BasePlayTween
 			}
 		}
 		
-		int level = DataBaseController.GetTankPropertyLevel(tankType, tankProperty);
+		int level = DataBaseController.GetTankPropertyLevel(tankType.Value, tankProperty);
 		
 		currentLevel = level;
 

@@ -173,6 +173,15 @@ public class BattleTests : GameTest
         Assert.False(mirror);
     }
 
+    // An enemy placed and destroyed here, so that the test holds nothing of it: its turret's cooldown.
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    System.WeakReference DestroyedEnemysCooldown()
+    {
+        var e = Enemy(new Vector3(-12, 0, 0));
+        Object.Destroy(e.gameObject);
+        return new System.WeakReference(e.baseTurret.tankShellTimeCD);
+    }
+
     [Fact]
     public void J27_Tap_on_an_enemy_fires_the_current_shell_and_the_cooldown_blocks_a_second_shot()
     {
@@ -201,6 +210,14 @@ public class BattleTests : GameTest
         Assert.False(hud.tankShellAlert.enabled);
         Tap(enemy.Center);
         Assert.Equal(2, Shells().Length);
+
+        // Once its enemy is gone, an enemy turret's cooldown is let go.
+        var cooldown = DestroyedEnemysCooldown();
+        Host.Run(2);
+        System.GC.Collect();
+        System.GC.WaitForPendingFinalizers();
+        System.GC.Collect();
+        Assert.False(cooldown.IsAlive);
     }
 
     [Fact]
@@ -341,6 +358,16 @@ public class BattleTests : GameTest
         Host.RunSeconds(3f);
         Assert.Single(Shells());
         Assert.NotEqual(ViewFieldTurret.TurretState.LockTarget, turret.turretState);
+
+        // An E4 turret that dies while its laser shines takes the laser with it.
+        var e4 = Turret<E4Turret>(new GameObject("E4").transform, new Vector3(0, 0.6f, -15), "1ExplosionObject/2Missile/LaserTankShell");
+        Host.Run(1);
+        Assert.True(e4.Fire());
+        Host.Run(1);
+        var laser = Shells().OfType<LaserTankShell>().Single();
+        e4.SendMessage("OnDead");
+        Host.Run(1);
+        Assert.False(laser.gameObject);
     }
 
     [Fact]
@@ -388,6 +415,27 @@ public class BattleTests : GameTest
         rock.damage = new Damage { damage = 60 };
         rock.SendMessage("OnCollisionEnter", new Collision(enemy.colliderCpnt));
         Assert.Equal(470, enemy.Health);
+
+        // A charge that goes off on touching an enemy blasts where it touched: 100 at 0.6 m, halved by armour.
+        var charge = Place<ExplosionObject>("Charge");
+        charge.transform.position = new Vector3(20, 0, 0);
+        charge.explosionCondition = ExplosionObject.ExplosionCondition.HostileCollisionEnter;
+        charge.campType = CampType.friendlyForce;
+        charge.damage = new Damage { campType = CampType.friendlyForce, damageRadius = 3 };
+        charge.gameObject.SetActive(true);
+        charge.SendMessage("OnCollisionEnter", new Collision(enemy.colliderCpnt, new ContactPoint(enemy.Center, Vector3.right)));
+        Assert.InRange(enemy.Health, 420, 440);
+
+        // A direct hit (no blast radius) pushes the body it hits.
+        new Damage { campType = CampType.friendlyForce, force = 5, forceMode = ForceMode.Impulse }.MakeDamageTo(enemy.colliderCpnt, enemy.Center);
+        Assert.True(enemy.rigidBody.velocity.magnitude > 4);
+
+        // A mine that touches a wall (no rigidbody) goes off and hurts the tank beside it.
+        var mine = TankWorldBase.InstantiateResourceAndSetRoot("1ExplosionObject/3AntiTankMine/AntiTankMine");
+        mine.transform.position = tank.transform.position + new Vector3(1, 0, 0);
+        Host.Run(1);
+        mine.SendMessage("OnTriggerEnter", new GameObject("Wall").AddComponent<BoxCollider>());
+        Assert.True(tank.Health < tank.maxHealth);
 
         var lava = Place<ExplosionGround>("Lava");
         lava.damage = new Damage();

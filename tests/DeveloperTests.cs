@@ -1,3 +1,5 @@
+using System.IO;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -48,5 +50,37 @@ public class DeveloperTests : GameTest
             Host.Run(1);
         }
         Assert.Equal(new[] { "StartLevel,your level name", "FinishLevel,your level name" }, Umeng.Analytics.events);
+    }
+
+    [Fact]
+    public void J43_Font_offset_rotation_study_and_tensor_setter_do_their_sums()
+    {
+        // OffsetChanger writes the font description with every yoffset lowered by 6, negative ones too.
+        var font = new TextAsset { name = "OffsetTestFont" };
+        Set(font, "m_bytes", Encoding.UTF8.GetBytes("char id=65 yoffset=-3 xadvance=10\nchar id=66 yoffset=12 xadvance=9\n"));
+        var changer = Place<OffsetChanger>("OffsetChanger");
+        changer.fontInfo = font;
+        On(changer);
+        Host.Run(1);
+        string path = Application.dataPath + "/OffsetTestFont.fnt";
+        Assert.Equal("char id=65 yoffset=-9 xadvance=10\nchar id=66 yoffset=6 xadvance=9\n", File.ReadAllText(path));
+        File.Delete(path);
+
+        // StudyRotation stands an object turned any way upright.
+        var study = Place<StudyRotation>("Study");
+        study.transform.rotation = Quaternion.Euler(30, 45, 0);
+        On(study);
+        Host.Run(1);
+        Assert.True(Vector3.Dot(study.transform.up, Vector3.up) > 0.999f);
+
+        // TensorSetter scales the body's inertia tensor by its factor, and by the new factor when it changes.
+        var setter = Place<TensorSetter>("Tensor");
+        setter.rb = setter.gameObject.AddComponent<Rigidbody>();
+        setter.tensorValueM = 2;
+        On(setter);
+        Host.Run(1);
+        setter.tensorValueM = 3;
+        Host.Run(1);
+        Assert.Equal(new Vector3(3, 3, 3), setter.rb.inertiaTensor);
     }
 }

@@ -98,6 +98,11 @@ public class GameFlowTests : GameTest
         Assert.True(gsc.resultVC.tweenTarget.activeSelf);
         Assert.Equal(bonus.ToString(), gsc.resultVC.totalCoins.numberLbl.text);
         Assert.Equal("1", gsc.resultVC.totalCubes.numberLbl.text);
+
+        // At 300 frames a second a number still grows to its total in its time.
+        gsc.resultVC.totalCoins.ShowNumber(150);
+        Host.RunSeconds(1f, 1 / 300f);
+        Assert.Equal("150", gsc.resultVC.totalCoins.numberLbl.text);
     }
 
     [Fact]

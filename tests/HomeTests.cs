@@ -222,6 +222,18 @@ public class HomeTests : GameTest
         Assert.Equal(30f, cam.GetComponent<Camera>().fieldOfView, 3);
         Assert.True(cam.blurEffect.enabled);
 
+        // A shake swings the camera about a unit away, then brings it back near where it stood.
+        var before = cam.transform.position;
+        float widest = 0;
+        cam.ShakeCamera();
+        for (int i = 0; i < 100; i++)
+        {
+            Host.Run(1, 1 / 60f);
+            widest = Mathf.Max(widest, Vector3.Distance(before, cam.transform.position));
+        }
+        Assert.InRange(widest, 0.8f, 1.3f);
+        Assert.InRange(Vector3.Distance(before, cam.transform.position), 0f, 0.25f);
+
         var answers = new System.Collections.Generic.List<bool>();
         AlertView.onAlertViewCallBack += answers.Add;
         AlertView.CommonShowQueryAlertView(AlertView.AlertViewKey.Alt_NoEnergyUseCube);
@@ -446,6 +458,8 @@ public class HomeTests : GameTest
         intro.tankIntrol = Child<TypewriterEffect>(intro, "Intro").gameObject.AddComponent<UILocalize>();
         On(intro);
         Assert.Equal("3", button.lastCount.text);
+        Host.RunSeconds(10);
+        Assert.Equal(Localization.Get("FireTankIntroduce"), intro.tankIntrol.GetComponent<UILabel>().text);   // the first tank's
 
         Click(button);
         Host.RunSeconds(10);

@@ -108,6 +108,18 @@ public class SkillTests : GameTest
         Assert.True(tank.secondSkillTimeCD.isCDing);
         Host.RunSeconds(0.6f);
         Assert.Equal(2, Object.FindObjectsOfType(typeof(PuppetMissile)).Length);
+
+        // An enemy already under another control: the puppet comes straight back and the skill is soon ready.
+        var held = Enemy(new Vector3(-8, 0, 0));
+        held.gameObject.AddComponent<PuppetTargetDebuff>();
+        Host.RunSeconds(2f);
+        Assert.False(tank.firstSkillTimeCD.isCDing);
+        var puppet = tank.GetComponentInChildren<PuppetTankPuppetController>();
+        Swipe(Screen(held.transform.position), 150);
+        Assert.False(puppet.onTurret);
+        Host.RunSeconds(2.2f);   // out and back, its animation (1 s) each way
+        Assert.True(puppet.onTurret);
+        Assert.True(tank.firstSkillTimeCD.CDTime <= 1);
     }
 
     static int Count<T>(string name) where T : Component
@@ -143,7 +155,7 @@ public class SkillTests : GameTest
         Assert.False(turret.canFire);
         Host.RunSeconds(3.15f);
         Assert.Equal(6, Count<BaseTankShell>("AegisMortarRound(Clone)"));
-        Host.RunSeconds(1f);
+        Host.RunSeconds(1.1f);
         Assert.Equal(6, Count<BaseTankShell>("AegisMortarRound(Clone)"));
         Assert.True(turret.canFire);
     }
@@ -169,6 +181,7 @@ public class SkillTests : GameTest
         Host.RunSeconds(1f);
         Assert.False(bomb.model.GetComponent<Renderer>().enabled);
         Assert.True(near.health < near.maxHealth);
+        Assert.True(near.GetComponent<Rigidbody>().velocity.magnitude > 2);   // the bomb's impulse throws it
         Assert.Equal(enemy.maxHealth, enemy.health);
     }
 

@@ -115,6 +115,7 @@ public class StoreTests : GameTest
         foreach (TankProperty p in Enum.GetValues(typeof(TankProperty)))
             DataBaseController.SetTankPropertyLevel(TankType.FireTank, p, 2);
         var bar = Bar(TankProperty.Health);
+        Assert.Equal("FireTankFirstSkillName", Bar(TankProperty.Skill1Level).propertyLabel.GetComponent<UILocalize>().key);
         var button = Place<PurchaseUpGradeButton>("UpgradeHealth");
         button.price = new Currency();
         button.tankproperty = TankProperty.Health;
@@ -438,6 +439,12 @@ public class StoreTests : GameTest
         Assert.False(TankGasolineController.Instance.ConsumeOnce());
         Host.Run(10);
         Assert.True(Shown(offer.vipVC));
+
+        // One long frame of 1.5 recharges (time away from the app): the half recharge left over counts.
+        Host.Run(1, 360f);
+        Assert.Equal(1, TankGasolineController.Instance.CurrentEnergyCount);
+        Host.RunSeconds(125, 0.5f);
+        Assert.Equal(2, TankGasolineController.Instance.CurrentEnergyCount);
     }
 
     static void Until(Func<bool> done) { for (int i = 0; i < 500 && !done(); i++) { Host.Run(1); System.Threading.Thread.Sleep(5); } }
@@ -559,5 +566,12 @@ public class StoreTests : GameTest
 
         Click(On(view.gamecenter));
         Assert.Equal(1, Social.leaderboardShown);
+
+        // Reopened while its close animation still plays, a button stays once it has opened.
+        view.qq.OpenButton(false);
+        Host.Run(2);
+        view.qq.OpenButton(true);
+        Host.RunSeconds(1);
+        Assert.True(view.qq.gameObject.activeSelf);
     }
 }

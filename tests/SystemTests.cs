@@ -22,12 +22,14 @@ public class SystemTests : GameTest
         DataBaseController.SetCoinCount(777);
         DataBaseController.SetStageUnlocked(2, true);
         DataBaseController.SetCurrentTank(TankType.AegisTank);
+        DataBaseController.SetIAPPrice("vip", "1,99 €");   // a store price written with a decimal comma
         Host.SendApplicationPause(true);
 
         Restart();
         Assert.Equal(777, DataBaseController.GetCoinCount());
         Assert.True(DataBaseController.IfStageUnlocked(2));
         Assert.Equal(TankType.AegisTank, DataBaseController.GetCurrentTank());
+        Assert.Equal("1,99 €", DataBaseController.GetIAPPrice("vip"));
 
         // Damaged file: copied to DBSick, the store starts empty and the Start scene still boots.
         File.WriteAllText(BaseDataBase.DBFileName, "not a save file");
@@ -49,6 +51,7 @@ public class SystemTests : GameTest
             db.SetInt("Coins", 1234);
             db.SetBool("Stage1Unlocked", true);
             db.SetString("CurrentTank", "SpaceTank");
+            db.SetString("IAP_vip", "1,99 €");
             db.SaveDB();
 
             Restart();
@@ -56,6 +59,7 @@ public class SystemTests : GameTest
             Assert.Equal(1234, db.GetInt("Coins"));
             Assert.True(db.GetBool("Stage1Unlocked"));
             Assert.Equal("SpaceTank", db.GetString("CurrentTank"));
+            Assert.Equal("1,99 €", db.GetString("IAP_vip"));
             Assert.False(db.HasKey("Nothing"));
         }
     }

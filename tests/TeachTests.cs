@@ -197,5 +197,16 @@ public class TeachTests : GameTest
         Host.Run(2);
         Assert.True(clear == null);
         Assert.True(done.activeSelf);
+
+        // A step kept after it finishes hands on once: what it showed, hidden again, stays hidden.
+        var stay = Step<AdvanceTeachStep>("StayStep", FinishWay.OnNoChildren, done, Vector3.zero);
+        stay.destroyAfterFinish = false;
+        done.SetActive(false);
+        stay.gameObject.SetActive(true);
+        Host.Run(2);
+        Assert.True(done.activeSelf);
+        done.SetActive(false);
+        Host.Run(2);
+        Assert.False(done.activeSelf);
     }
 }
