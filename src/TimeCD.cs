@@ -9,11 +9,11 @@ public class TimeCDController : TankWorldBase
 		void Update ()
 		{
 				var dt = Time.deltaTime;
-				System.WeakReference[] refs;
-				lock (timeCDs) refs = timeCDs.ToArray ();
-				foreach (var r in refs) {
-						var timeCD = r.Target as TimeCD;
-						if (timeCD != null) timeCD.UpdateCD (dt);
+				lock (timeCDs) {
+						for (int i = 0; i < timeCDs.Count; i++) {
+								var timeCD = timeCDs [i].Target as TimeCD;
+								if (timeCD != null) timeCD.UpdateCD (dt);
+						}
 				}
 		}
 
