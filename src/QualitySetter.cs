@@ -35,3 +35,13 @@ public class CameraQualitySetter : BaseQualitySetter
 		}
 	}
 }
+
+public class QualitySetter : BaseQualitySetter
+{
+    public float shadowDistance = 35f;
+
+    protected override void OnQualityChanged (int level)
+    {
+        QualitySettings.shadowDistance = shadowDistance;
+    }
+}
