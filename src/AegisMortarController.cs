@@ -113,15 +113,15 @@ public class AegisMortarController : SkillController
                 currentRelativePos = aegisShieldTurret.transform.position + relativePos - currentMortarOrigion;
                 rightMortarFireFX.OnFire();
             }
-            float cacheFirstV = TankWorldBase.GetSqrSpeedOfParabolaTrajectory(currentRelativePos, currentMortarOrigionForward, Physics.gravity.y);
+            float sqrSpeed = TankWorldBase.GetSqrSpeedOfParabolaTrajectory(currentRelativePos, currentMortarOrigionForward, Physics.gravity.y);
             float bestV;
-            if (cacheFirstV < 0)
+            if (sqrSpeed < 0)
             {
                 bestV = 30;
             }
             else
             {
-                bestV = Mathf.Clamp(Mathf.Sqrt(cacheFirstV), 2, 30);
+                bestV = Mathf.Clamp(Mathf.Sqrt(sqrSpeed), 2, 30);
             }
             BaseTankShell bts
                 = TankWorldBase.InstantiateAndSetRoot(mortar, usingLeft ? mortarOrigionLeft : mortarOrigionRight);

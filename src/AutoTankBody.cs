@@ -54,7 +54,7 @@ public class AutoTankBody : BaseTankBody
 
     public override int ImplementDamage(Damage damage)
     {
-        int i = base.ImplementDamage(damage);
+        int damageDealt = base.ImplementDamage(damage);
         if (Health > 0)
         {
             ViewFieldTurret vt = baseTurret as ViewFieldTurret;
@@ -72,7 +72,7 @@ public class AutoTankBody : BaseTankBody
                 }
             }
         }
-        return i;
+        return damageDealt;
     }
 
     public void ResetPosition()

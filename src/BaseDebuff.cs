@@ -41,15 +41,15 @@ public abstract class BaseDebuff : TankWorldBase
 
 	public static TankWorldLifeObject TryToGetHostileLifeObject (Collider co, CampType ct)
 	{
-		TankWorldLifeObject a = null;
+		TankWorldLifeObject lifeObject = null;
 		if (co.attachedRigidbody != null) {
-			a = co.attachedRigidbody.GetComponent<TankWorldLifeObject> ();
+			lifeObject = co.attachedRigidbody.GetComponent<TankWorldLifeObject> ();
 		} else {
-			a = co.GetComponentInParent<TankWorldLifeObject> ();
+			lifeObject = co.GetComponentInParent<TankWorldLifeObject> ();
 		}
 
-		if (a != null && TankWorldObject.IsHostile (a.ObjectCampType, ct)) {
-			return a;
+		if (lifeObject != null && TankWorldObject.IsHostile (lifeObject.ObjectCampType, ct)) {
+			return lifeObject;
 
 		}
 		return null;

@@ -87,7 +87,7 @@ public class BasePlayTween : TankWorldBase{
 			OnTweenFinish();
 		}
 	}
-	protected virtual void OnTweenUpdate(float i){
+	protected virtual void OnTweenUpdate(float factor){
 		
 	}
 	#endregion

@@ -102,9 +102,9 @@ public class BaseTankBody : TankWorldLifeObject
 					face.y = 0f;
 					face.Normalize ();
 				}
-				Vector3 axis2 = Vector3.Cross (face, Vector3.up);
+				Vector3 torqueAxis = Vector3.Cross (face, Vector3.up);
 						
-				rigidBody.AddTorque (axis2.normalized * 120);
+				rigidBody.AddTorque (torqueAxis.normalized * 120);
 			}
 		}
 
@@ -147,35 +147,35 @@ public class BaseTankBody : TankWorldLifeObject
 
 			dir = ControlEffect.MoveTowards (dir);
 
-			Vector2 d2 = new Vector2 ();
+			Vector2 moveDir = new Vector2 ();
 			float mod = dir.magnitude;
 			if (mod > 0.7f) {
-				d2 = dir.normalized;
+				moveDir = dir.normalized;
 			} else if (mod > 0.1f) {
-				d2 = dir.normalized * 0.5f;
+				moveDir = dir.normalized * 0.5f;
 			} else {
 				return;
 			}
 			moved = true;
-			EngineSound (d2.magnitude);
+			EngineSound (moveDir.magnitude);
 
 
-			RotateTowards (d2);
+			RotateTowards (moveDir);
 
-			float percent = 1 * d2.magnitude;
+			float percent = 1 * moveDir.magnitude;
 			if (inWater && FloatObj != null) {
 				percent *= 1 - FloatObj.InWaterPercent * 0.2f;
 			}
 
 			Vector3 position = rigidBody.position;
 
-			float l = speed.Value * percent * Time.deltaTime;
-			position += transform.forward * l;
+			float moveDistance = speed.Value * percent * Time.deltaTime;
+			position += transform.forward * moveDistance;
 
 			rigidBody.MovePosition (position);
 
 			if (track != null) {
-				track.UpdateTankTrackByMoveDis (l);
+				track.UpdateTankTrackByMoveDis (moveDistance);
 			}
 
 		}
@@ -187,13 +187,13 @@ public class BaseTankBody : TankWorldLifeObject
 			return;
 		}
 
-		float s = Mathf.Lerp (minPitch, maxPitch, speedPercent);
-		if (engineSound.pitch < s) {
+		float targetPitch = Mathf.Lerp (minPitch, maxPitch, speedPercent);
+		if (engineSound.pitch < targetPitch) {
 			engineSound.pitch += 0.02f;
-			engineSound.pitch = Mathf.Clamp (engineSound.pitch, minPitch, s);
+			engineSound.pitch = Mathf.Clamp (engineSound.pitch, minPitch, targetPitch);
 		} else {
 			engineSound.pitch -= 0.02f;
-			engineSound.pitch = Mathf.Clamp (engineSound.pitch, s, maxPitch);
+			engineSound.pitch = Mathf.Clamp (engineSound.pitch, targetPitch, maxPitch);
 		}
 
 	}

@@ -154,14 +154,14 @@ public class BaseTurret : TankWorldObject {
 
         cacheTargetVec = dir;
         if (cacheTargetVec.x < 1f && cacheTargetVec.x > 0f) {
-            var tempF = Mathf.Abs(cacheTargetVec.x);
-            cacheTargetVec.x = (cacheTargetVec.x / tempF) * 50;
-            cacheTargetVec.z = (cacheTargetVec.z / tempF) * 50;
+            var absX = Mathf.Abs(cacheTargetVec.x);
+            cacheTargetVec.x = (cacheTargetVec.x / absX) * 50;
+            cacheTargetVec.z = (cacheTargetVec.z / absX) * 50;
         }
         if (cacheTargetVec.z < 1f && cacheTargetVec.z > 0f) {
-            var tempF = Mathf.Abs(cacheTargetVec.z);
-            cacheTargetVec.x = (cacheTargetVec.x / tempF) * 50;
-            cacheTargetVec.z = (cacheTargetVec.z / tempF) * 50;
+            var absZ = Mathf.Abs(cacheTargetVec.z);
+            cacheTargetVec.x = (cacheTargetVec.x / absZ) * 50;
+            cacheTargetVec.z = (cacheTargetVec.z / absZ) * 50;
         }
     }
 

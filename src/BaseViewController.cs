@@ -76,9 +76,9 @@ public class BaseViewController : BasePlayTween
 			QualitySettings.shadowDistance = shadowDistantce;
 		}
 	}
-	protected override void OnTweenUpdate(float i){
+	protected override void OnTweenUpdate(float factor){
 		if(setShadowDis){
-			QualitySettings.shadowDistance = Mathf.Lerp(originShadowDis, shadowDistantce, i);
+			QualitySettings.shadowDistance = Mathf.Lerp(originShadowDis, shadowDistantce, factor);
 		}
 	}
 }

@@ -131,14 +131,14 @@ public class ChannelResourceSet : MonoBehaviour {
 
             else//否则直接Copy文件
             {
-                string srcfileName = file.Substring(file.LastIndexOf("\\") + 1);
-                srcfileName = desfolderdir + "\\" + srcfileName;
+                string desfileName = file.Substring(file.LastIndexOf("\\") + 1);
+                desfileName = desfolderdir + "\\" + desfileName;
 
                 if (!Directory.Exists(desfolderdir))
                 {
                     Directory.CreateDirectory(desfolderdir);
                 }
-                File.Copy(file, srcfileName);
+                File.Copy(file, desfileName);
             }
         }
     }

@@ -39,12 +39,12 @@ public class Common : MonoBehaviour {
 			urlbase = value;
 		}
 	}
-	// 以逗号,隔开键值对，以分号;隔开每个键值对 比如date="lvl,100;age,10"
-	public static Dictionary<string, string> GetDicBySimpleDate(string date)
+	// 以逗号,隔开键值对，以分号;隔开每个键值对 比如data="lvl,100;age,10"
+	public static Dictionary<string, string> GetDicBySimpleData(string data)
 	{
 		// For example, "lvl,100;age,10" gives lvl→100 and age→10. Empty segments and pairs without
 		// exactly one comma are skipped, and a repeated key throws from Dictionary.Add.
-		string[] datas = date.Split(new char[]{ ';' },StringSplitOptions.RemoveEmptyEntries);
+		string[] datas = data.Split(new char[]{ ';' },StringSplitOptions.RemoveEmptyEntries);
 		Dictionary<string, string> dataDic = new Dictionary<string, string>();
 		foreach (string valueKeyStr in datas)
 		{

@@ -40,8 +40,8 @@ public class DailyBonusController : TankWorldBase {
 
     void Init()
     {
-        int firstLogDay = DataBaseController.GetDailyBonusContinuousLogDay();
-        if (firstLogDay == -1)
+        int storedContinuousLogDay = DataBaseController.GetDailyBonusContinuousLogDay();
+        if (storedContinuousLogDay == -1)
         {
             // It's first time lock in.
             DataBaseController.SetDailyBonusContinuousLogDay(0);

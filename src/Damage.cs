@@ -82,10 +82,10 @@ public class Damage
 								}
 						}
 				} else {
-						var l = co.GetComponentInParent<TankWorldLifeObject> ();
-						if (l != null && (TankWorldObject.IsHostile (l.ObjectCampType, campType) || l.gameObject == damageSource)) {
-								enemyLOS.Add (l);
-								var rgd = l.GetComponent<Rigidbody> ();
+						var lifeObject = co.GetComponentInParent<TankWorldLifeObject> ();
+						if (lifeObject != null && (TankWorldObject.IsHostile (lifeObject.ObjectCampType, campType) || lifeObject.gameObject == damageSource)) {
+								enemyLOS.Add (lifeObject);
+								var rgd = lifeObject.GetComponent<Rigidbody> ();
 								if (rgd != null) {
 										rgds.Add (rgd);
 								}
@@ -134,11 +134,11 @@ public class Damage
 
 				} else {
 
-						var l = col.gameObject.GetComponentInParent<TankWorldLifeObject> ();
+						var lifeObject = col.gameObject.GetComponentInParent<TankWorldLifeObject> ();
 
-						if (l != null) {		
-								if (TankWorldObject.IsHostile (l.ObjectCampType, campType) || l.gameObject == damageSource) {
-										enemyLOS.Add (l);
+						if (lifeObject != null) {		
+								if (TankWorldObject.IsHostile (lifeObject.ObjectCampType, campType) || lifeObject.gameObject == damageSource) {
+										enemyLOS.Add (lifeObject);
 										if (col.rigidbody != null) {
 												rgds.Add (col.rigidbody);
 										}

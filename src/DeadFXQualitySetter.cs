@@ -18,8 +18,8 @@ public class DeadFXQualitySetter : BaseQualitySetter
         ParticleSystem.EmissionModule mainEmission = mainParticle.emission;
         ParticleSystem.MinMaxCurve mainRateOverTime = mainEmission.rate;
                 
-        ParticleSystem.EmissionModule sunEmission = subParticle.emission;
-        ParticleSystem.MinMaxCurve subRateOverTime = sunEmission.rate;
+        ParticleSystem.EmissionModule subEmission = subParticle.emission;
+        ParticleSystem.MinMaxCurve subRateOverTime = subEmission.rate;
         if (level > 3) {
             mainRateOverTime.constantMax = 100;
             mainRateOverTime.constantMin = 100;
@@ -32,7 +32,7 @@ public class DeadFXQualitySetter : BaseQualitySetter
             subRateOverTime.constantMin = 25;
         }
         mainEmission.rate = mainRateOverTime;
-        sunEmission.rate = subRateOverTime;
+        subEmission.rate = subRateOverTime;
 
     }
 }

@@ -29,7 +29,7 @@ public class Door : TankWorldBase
 
     Vector3 cScale;
 
-    Transform cacheTransform;
+    Transform targetTransform;
 
     float startTime;
 
@@ -65,9 +65,9 @@ public class Door : TankWorldBase
         {
             float curIntrp = (Time.time - startTime) / duration;
             float easedCurIntrp = SmoothLerp01(curIntrp);
-            Vector3 newPos = Vector3.Lerp(cPos, cacheTransform.position, easedCurIntrp);
-            Quaternion newRot = Quaternion.Lerp(cRot, cacheTransform.rotation, easedCurIntrp);
-            Vector3 newScale = Vector3.Lerp(cScale, cacheTransform.localScale, easedCurIntrp);
+            Vector3 newPos = Vector3.Lerp(cPos, targetTransform.position, easedCurIntrp);
+            Quaternion newRot = Quaternion.Lerp(cRot, targetTransform.rotation, easedCurIntrp);
+            Vector3 newScale = Vector3.Lerp(cScale, targetTransform.localScale, easedCurIntrp);
             transform.position = newPos;
             transform.rotation = newRot;
             transform.localScale = newScale;
@@ -91,8 +91,8 @@ public class Door : TankWorldBase
         {
             float curIntrp = (Time.time - startTime) / duration;
             float easedCurIntrp = SmoothLerp01(curIntrp);
-            Vector3 newPos = Vector3.Lerp(cPos, cacheTransform.position, easedCurIntrp);
-            Quaternion newRot = Quaternion.Lerp(cRot, cacheTransform.rotation, easedCurIntrp);
+            Vector3 newPos = Vector3.Lerp(cPos, targetTransform.position, easedCurIntrp);
+            Quaternion newRot = Quaternion.Lerp(cRot, targetTransform.rotation, easedCurIntrp);
             rigidBody.MovePosition(newPos);
             rigidBody.MoveRotation(newRot);
             if (curIntrp >= 1)
@@ -117,7 +117,7 @@ public class Door : TankWorldBase
         cPos = transform.position;
         cRot = transform.rotation;
         cScale = transform.localScale;
-        cacheTransform = openTrans;
+        targetTransform = openTrans;
         startTime = Time.time;
         PlayAudio();
     }
@@ -129,7 +129,7 @@ public class Door : TankWorldBase
         cPos = transform.position;
         cRot = transform.rotation;
         cScale = transform.localScale;
-        cacheTransform = closeTrans;
+        targetTransform = closeTrans;
         startTime = Time.time;
         PlayAudio();
     }

@@ -15,12 +15,12 @@ public class E2Turret : ViewFieldTurret
 
     public override bool Fire()
     {
-        bool b = base.Fire();
-        if (b)
+        bool fired = base.Fire();
+        if (fired)
         {
             Invoke("SecondFire",0.4f);
         }
-        return b;
+        return fired;
     }
 
     void SecondFire()

@@ -13,7 +13,7 @@ public class FireFx : TankWorldBase
 
     protected float lightIntensity = 1;
 
-    float i;
+    float lightFadeProgress;
 
     List<AudioSource> sounds = new List<AudioSource>();
 
@@ -30,13 +30,13 @@ public class FireFx : TankWorldBase
     {
         if (light != null && light.enabled)
         {
-            i += Time.deltaTime * 5f;
-            light.intensity = Mathf.Lerp(lightIntensity, 0, i);
+            lightFadeProgress += Time.deltaTime * 5f;
+            light.intensity = Mathf.Lerp(lightIntensity, 0, lightFadeProgress);
             if (light.intensity <= 0)
             {
                 light.intensity = 0;
                 light.enabled = false;
-                i = 0;
+                lightFadeProgress = 0;
             }
         }
 

@@ -244,7 +244,7 @@ public class GameSceneController : BaseSceneController
 		}
 	}
 	
-	public static void GameOver( bool v )
+	public static void GameOver( bool won )
 	{
 		gameState = GameState.paused;
 		disablePause = true;
@@ -257,25 +257,25 @@ public class GameSceneController : BaseSceneController
 		Time.timeScale = 0;
 		EasyTouch.SetEnabled( false );
 		
-		if( v && GetPlayerTank().GetComponent<TankWorldLifeObject>() == null )
+		if( won && GetPlayerTank().GetComponent<TankWorldLifeObject>() == null )
 		{
-			v = false;
+			won = false;
 		}
 		
-		victory = v;
+		victory = won;
 
 		switch( GetSceneType() )
 		{
 		case SceneType.MissionScene:
-			GameOverMissionMode( v );
+			GameOverMissionMode( won );
 			break;
 		
 		case SceneType.RandomScene:
-			GameOverRandomMode( v );
+			GameOverRandomMode( won );
 			break;
 		
 		case SceneType.InfinityScene:
-			GameOverInfinityMode( v );
+			GameOverInfinityMode( won );
 			break;
 
 		default:
@@ -283,12 +283,12 @@ public class GameSceneController : BaseSceneController
 		}
 	}
 	
-	static void GameOverMissionMode( bool v )
+	static void GameOverMissionMode( bool won )
 	{
 		int stageIndex = GetCurrentLoadStage();
 		int levelIndex = GetCurrentLoadLevel();
 		
-		if( v )
+		if( won )
 		{
 			//解锁下一个等级和坦克
 			int count = DataBaseController.GetStageLevelCount( stageIndex );
@@ -311,24 +311,24 @@ public class GameSceneController : BaseSceneController
 		}
 		
 		int passScore = 0;
-		if( v && !DataBaseController.IfStageLevelPassed( stageIndex, levelIndex ) )
+		if( won && !DataBaseController.IfStageLevelPassed( stageIndex, levelIndex ) )
 		{
 			passScore = LevelPassScore;
 			DataBaseController.SetStageLevelPassed( stageIndex, levelIndex );
 		}
 		
-		int lifeScore = ( v ?
+		int lifeScore = ( won ?
 			(int)( GetPlayerTank().GetComponent<TankWorldLifeObject>().GetHealthPercent() * 100 ) :
 			0 );
 		
 		int finalScore = passScore + GameSceneController.killCount * 10 + GameSceneController.skillUse * 5 + 
-							lifeScore + ( GameSceneController.getCube && v ? 1 : 0 ) * 100;
+							lifeScore + ( GameSceneController.getCube && won ? 1 : 0 ) * 100;
 		
 		int finalCoin = 
 			passScore;
 		
 		/* 有坦克死亡不能吃 Cube */
-		if( !GameSceneController.getCube || !v )
+		if( !GameSceneController.getCube || !won )
 		{
 			GameSceneController.getCube = false;
 		}
@@ -352,14 +352,14 @@ public class GameSceneController : BaseSceneController
 		}
 		
 		/* 通关后才涨一格 */
-		if( !IsVIP && v )
+		if( !IsVIP && won )
 		{
 			TankGasolineController.Instance.CurrentEnergyCount ++;
 		}
 		
-		if( v )
+		if( won )
 		{
-			instance.resultVC.ShowResult( v, passScore, GameSceneController.killCount, GameSceneController.skillUse,
+			instance.resultVC.ShowResult( won, passScore, GameSceneController.killCount, GameSceneController.skillUse,
 				lifeScore, GameSceneController.getCube ? 1 : 0, finalScore, finalCoin );	
 			
 			instance.viewControlCenter.ShowTargetView( instance.resultVC );
@@ -378,13 +378,13 @@ public class GameSceneController : BaseSceneController
 		}
 	}
 	
-	static void GameOverRandomMode( bool v )
+	static void GameOverRandomMode( bool won )
 	{
-		TankExperienceController.SetRandomModeTankWin( CurrentTank, v );
+		TankExperienceController.SetRandomModeTankWin( CurrentTank, won );
 		
-		int passScore = ( v ? LevelPassScore : 0 );
+		int passScore = ( won ? LevelPassScore : 0 );
 		
-		int lifeScore = ( v ?
+		int lifeScore = ( won ?
 			(int)( GetPlayerTank().GetComponent<TankWorldLifeObject>().GetHealthPercent() * 100 ) :
 			0 );
 		
@@ -403,17 +403,17 @@ public class GameSceneController : BaseSceneController
 		int oldCoinCount = DataBaseController.GetCoinCount();
 		DataBaseController.SetCoinCount( oldCoinCount + finalCoin );
 		
-		instance.resultVC.ShowResult( v, passScore, GameSceneController.killCount, GameSceneController.skillUse,
+		instance.resultVC.ShowResult( won, passScore, GameSceneController.killCount, GameSceneController.skillUse,
 			lifeScore, GameSceneController.getCube ? 1 : 0, finalScore, finalCoin );		
 		
 		instance.viewControlCenter.ShowTargetView( instance.resultVC );
 	}	
 	
-	static void GameOverInfinityMode( bool v )
+	static void GameOverInfinityMode( bool won )
 	{
 		int passScore = 0;
 		
-		int lifeScore = ( v ?
+		int lifeScore = ( won ?
 			(int)( GetPlayerTank().GetComponent<TankWorldLifeObject>().GetHealthPercent() * 100 ) :
 			0 );
 		
@@ -428,9 +428,9 @@ public class GameSceneController : BaseSceneController
 		int oldCoinCount = DataBaseController.GetCoinCount();
 		DataBaseController.SetCoinCount( oldCoinCount + finalCoin );
 		
-		if( v )
+		if( won )
 		{
-			instance.resultVC.ShowResult( v, passScore, GameSceneController.killCount, GameSceneController.skillUse,
+			instance.resultVC.ShowResult( won, passScore, GameSceneController.killCount, GameSceneController.skillUse,
 				lifeScore, GameSceneController.getCube ? 1 : 0, finalScore, finalCoin );	
 			
 			instance.viewControlCenter.ShowTargetView( instance.resultVC );

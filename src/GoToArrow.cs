@@ -3,12 +3,12 @@ using UnityEngine;
 public class GoToArrow : TankWorldBase {
 	public GameObject[] gos;
 	int index = 0;
-	float t = 0.5f;
+	float stepInterval = 0.5f;
 	float lastUpdateTime = 0;
 
 
 	void Update () {
-		if (Time.time - lastUpdateTime > t) {
+		if (Time.time - lastUpdateTime > stepInterval) {
 			lastUpdateTime = Time.time;
 
 			index ++;

@@ -72,7 +72,7 @@ public class IfShowPackageController : BaseNetReceiver {
 		{
 			print("valueGet:" + www.text);
 			try {
-				Dictionary<string, string> dic = Common.GetDicBySimpleDate (www.text);
+				Dictionary<string, string> dic = Common.GetDicBySimpleData (www.text);
 				foreach (var kv in dic) {
 
 					if (kv.Key.Equals (ProductID.vip.ToString ())) {

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class KeepOrientation : TankWorldBase {
 
-	Vector3 r;
+	Vector3 startEulerAngles;
 
 	void Start() {
-		r = transform.localRotation.eulerAngles;
+		startEulerAngles = transform.localRotation.eulerAngles;
 	}
 
 	void LateUpdate() {
-		transform.rotation = Quaternion.Euler(r);
+		transform.rotation = Quaternion.Euler(startEulerAngles);
 	}
 }

@@ -9,23 +9,23 @@ public class OffsetChanger : MonoBehaviour
 	{
 		string path = Application.dataPath + "/" + fontInfo.name + ".fnt";
 		string text = fontInfo.text;
-		string w = "yoffset=";
+		string key = "yoffset=";
 		int i = 0;
 		int index = -1;
 
-		while((index =  text.IndexOf(w, i)) >= 0)
+		while((index =  text.IndexOf(key, i)) >= 0)
 		{
-			index = text.IndexOf(w, i);
-			int j = index + w.Length;
+			index = text.IndexOf(key, i);
+			int j = index + key.Length;
 			bool minus = text[j] == '-';
-			int t = minus ? 0 : text[j] - '0';
-			int m = 1;
-			for(; text[j + m] >= '0' && text[j + m] <= '9'; m++)
+			int number = minus ? 0 : text[j] - '0';
+			int numberLength = 1;
+			for(; text[j + numberLength] >= '0' && text[j + numberLength] <= '9'; numberLength++)
 			{
-				t = t * 10 + (text[j + m] - '0');
+				number = number * 10 + (text[j + numberLength] - '0');
 			}
-			text = text.Remove(j, m);
-			text = text.Insert(j, ((minus ? -t : t)  - offset).ToString());
+			text = text.Remove(j, numberLength);
+			text = text.Insert(j, ((minus ? -number : number)  - offset).ToString());
 			i = j;
 		}
 		File.WriteAllText(path, text, System.Text.Encoding.UTF8);

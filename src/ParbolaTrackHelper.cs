@@ -20,11 +20,11 @@ public class ParbolaTrackHelper : TankWorldBase {
 		var points = GetParbolaTrack(startPos, endPos, v0, Physics.gravity);
 		mats = new List<Material>();
 		foreach (var point in points) {
-			var tt = Instantiate(prefab);
-			tt.position = point;
-			tt.parent = transform;
+			var marker = Instantiate(prefab);
+			marker.position = point;
+			marker.parent = transform;
 
-			mats.Add(tt.GetComponent<MeshRenderer>().material);
+			mats.Add(marker.GetComponent<MeshRenderer>().material);
 		}
 	}
 

@@ -48,7 +48,7 @@ public class ReviveController : TankWorldBase {
 		if (usePosition) {
 			revivePos = revivePosAndRot;
 		} else {
-			revivePos = SkillTankBody.currentTankDeadPosAndPos;
+			revivePos = SkillTankBody.currentTankDeadPosAndRot;
 		}
 		tank.transform.position = revivePos.position + Vector3.up * 3f;
 		tank.transform.rotation = revivePos.rotation;

@@ -42,17 +42,17 @@ public class SelectTankShellButton : BaseScrollViewItem
         lockSprite.SetActive(!unlocked);
         currentUsingSprite.SetActive(TankWorldBase.CurrentTankShell == tankShellType);
 
-        var dis = TankWorldBase.InstantiateResourceAndSetRoot(ResourcePath.tankShellRoot+tankShellType, modelRoot);
-        if (dis != null)
+        var shellModel = TankWorldBase.InstantiateResourceAndSetRoot(ResourcePath.tankShellRoot+tankShellType, modelRoot);
+        if (shellModel != null)
 		{
-			tankShellTrans = dis.transform;
+			tankShellTrans = shellModel.transform;
 
-			dis.GetComponent<BaseTankShell>().enabled = false;
-			dis.GetComponentInChildren<TrailRenderer>().enabled = false;
+			shellModel.GetComponent<BaseTankShell>().enabled = false;
+			shellModel.GetComponentInChildren<TrailRenderer>().enabled = false;
 
-            Rigidbody rb = dis.GetComponent<Rigidbody>();
+            Rigidbody rb = shellModel.GetComponent<Rigidbody>();
             Destroy(rb);
-            Collider col = dis.GetComponent<Collider>();
+            Collider col = shellModel.GetComponent<Collider>();
             tankShellTrans.Translate(modelRoot.position - col.bounds.center);
             Destroy(col);
 

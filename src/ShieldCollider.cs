@@ -50,14 +50,14 @@ public class ShieldCollider : TankWorldBase
                 float h = 2 * Mathf.Abs(hitPosLocal.x) / shieldSizeX;
                 Vector3 disAdjust = -new Vector3(0, 0, Mathf.Lerp(10, 1, h));
                 hitPosLocal.y = 0;
-                Vector3 temp = hitPosLocal - disAdjust;
+                Vector3 pivotToHit = hitPosLocal - disAdjust;
                 // Scales the flat part to length sqrt(1 - y²), so adding back the reversed
                 // vertical part gives a unit vector, and a shell falling onto the shield leaves
-                // rising. For a hit at local (0,0,0) with y = 0, temp is (0,0,10), adjust is 0.1
+                // rising. For a hit at local (0,0,0) with y = 0, pivotToHit is (0,0,10), adjust is 0.1
                 // and the direction is (0,0,1).
-                float adjust = Mathf.Sqrt((1 - inDirY * inDirY) / temp.sqrMagnitude);
-                Vector3 temp1 = adjust * temp + Vector3.up * inDirY;
-                Vector3 newForward = transform.TransformDirection(temp1);
+                float adjust = Mathf.Sqrt((1 - inDirY * inDirY) / pivotToHit.sqrMagnitude);
+                Vector3 newForwardLocal = adjust * pivotToHit + Vector3.up * inDirY;
+                Vector3 newForward = transform.TransformDirection(newForwardLocal);
                 baseTankShell.ChangeDirction(newForward);
 
                 repeatSound.PlaySound();

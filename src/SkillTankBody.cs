@@ -4,7 +4,7 @@ public abstract class SkillTankBody : BaseTankBody
 {
 	public static bool showSelfMode=false;
 
-	public static V3AndQuat currentTankDeadPosAndPos;
+	public static V3AndQuat currentTankDeadPosAndRot;
 
 	public TimeCD firstSkillTimeCD;
 	public TimeCD secondSkillTimeCD;
@@ -68,7 +68,7 @@ public abstract class SkillTankBody : BaseTankBody
 	protected override void OnDead ()
 	{
 		base.OnDead ();
-		currentTankDeadPosAndPos = new V3AndQuat (transform);
+		currentTankDeadPosAndRot = new V3AndQuat (transform);
 	}
 
 }

@@ -55,10 +55,10 @@ public class SmoothFollow : TankWorldBase {
 		float height = Mathf.Lerp(transform.position.y,wantedHeight,dampVertical * Time.deltaTime);
 		// Lerp factors above 1 at long frame times snap straight to the goal instead of
 		// overshooting, because Lerp clamps its factor.
-		Vector3 playerPos = Vector3.Lerp(transform.position,target.position + relativePos,dampHorizontal * Time.deltaTime);
-		playerPos.y = height;
+		Vector3 newPosition = Vector3.Lerp(transform.position,target.position + relativePos,dampHorizontal * Time.deltaTime);
+		newPosition.y = height;
 
-		transform.position = playerPos;
+		transform.position = newPosition;
 	}
 
 

@@ -10,7 +10,7 @@ public class Spinner : TankWorldBase
 
 	bool hasRigidBody;
 
-	Vector3 a = Vector3.up;
+	Vector3 axisDirection = Vector3.up;
 	public Axis axis;
 	public float rotateSpeed = 30f;
 
@@ -23,15 +23,15 @@ public class Spinner : TankWorldBase
 
 		switch(axis){
 		case Axis.up:
-			a = Vector3.up;
+			axisDirection = Vector3.up;
 			break;
 		
 		case Axis.right:
-			a = Vector3.right;
+			axisDirection = Vector3.right;
 			break;
 		
 		case Axis.forward:
-			a = Vector3.forward;
+			axisDirection = Vector3.forward;
 			break;
 		
 		default:
@@ -44,8 +44,8 @@ public class Spinner : TankWorldBase
 		if(hasRigidBody)
 			return;
 
-		Vector3 r = rotateSpeed * Time.deltaTime * a;
-		transform.Rotate(r);
+		Vector3 eulerStep = rotateSpeed * Time.deltaTime * axisDirection;
+		transform.Rotate(eulerStep);
 	}
 
 	void FixedUpdate(){
@@ -53,8 +53,8 @@ public class Spinner : TankWorldBase
 			return;
 		
 		Vector3 previousRotationAngleEuler = transform.rotation.eulerAngles;
-		Vector3 c = previousRotationAngleEuler
-			+ rotateSpeed * Time.fixedDeltaTime * a;
-		rigidBody.MoveRotation(Quaternion.Euler(c));
+		Vector3 newEuler = previousRotationAngleEuler
+			+ rotateSpeed * Time.fixedDeltaTime * axisDirection;
+		rigidBody.MoveRotation(Quaternion.Euler(newEuler));
 	}
 }

@@ -22,7 +22,7 @@ public class SpriteFlicker : MonoBehaviour
 	public bool startAtBegin;
 
 	Color originColor;
-	float index;
+	float phase;
 
 	void Awake(){
 		Init();
@@ -34,15 +34,15 @@ public class SpriteFlicker : MonoBehaviour
 	{
 		if(startFlicker)
 		{
-			var targetC = Color.Lerp(originColor, targetColor, index > 1 ? 2 - index : index);
+			var targetC = Color.Lerp(originColor, targetColor, phase > 1 ? 2 - phase : phase);
 			foreach(var sp in sps)
 			{
 				if(sp != null)
 					sp.color = targetC;
 			}
-			index += Time.unscaledDeltaTime;
-			if(index > 2)
-				index = 0;
+			phase += Time.unscaledDeltaTime;
+			if(phase > 2)
+				phase = 0;
 		}
 	}
 
@@ -60,7 +60,7 @@ public class SpriteFlicker : MonoBehaviour
 		{
 			sp.color = originColor;
 		}
-		index = 0;
+		phase = 0;
 	}
 
 	void Init(){

@@ -30,13 +30,13 @@ public class StoreSetter : MonoBehaviour {
             {
                 DestroyImmediate(item);
             }
-            UICenterOnClick[] uicenterons = scrollViewPropertySetter.GetComponentsInChildren<UICenterOnClick>();
-            foreach (var item in uicenterons)
+            UICenterOnClick[] centerOnClicks = scrollViewPropertySetter.GetComponentsInChildren<UICenterOnClick>();
+            foreach (var item in centerOnClicks)
             {
                 DestroyImmediate(item);
             }
-            UICenterOnChild uicenteronc = scrollViewPropertySetter.GetComponentInChildren<UICenterOnChild>();
-            DestroyImmediate(uicenteronc);
+            UICenterOnChild centerOnChild = scrollViewPropertySetter.GetComponentInChildren<UICenterOnChild>();
+            DestroyImmediate(centerOnChild);
             DestroyImmediate(scrollViewPropertySetter);
 
         }

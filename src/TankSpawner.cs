@@ -20,7 +20,7 @@ public class TankSpawner : TankWorldBase {
 	static TankType currentTankType;
 	public static int maxEnemyTanksAtSameTime = 3;
 	public static int totalCountOfEnemyTank = 10;
-	static int infI = -1;
+	static int infinityWave = -1;
 
 	void Awake() {
 		Init();
@@ -68,7 +68,7 @@ public class TankSpawner : TankWorldBase {
 			}
 		} else {
 			totalCountOfEnemyTank = int.MaxValue;
-			infI = -1;
+			infinityWave = -1;
 			SetInfinityHardness();
 		}
 		SpawnPlayerTank();
@@ -169,10 +169,10 @@ public class TankSpawner : TankWorldBase {
 	}
 
 	public static void SetInfinityHardness() {
-		++infI;
-		maxEnemyTanksAtSameTime = Mathf.Clamp(infI, 2, 6);
-		EnemyTankPropertyTable.infinityModeTankLevel = (infI + 1) / 2;
-		print("infinity mode tank level: " + ((infI + 1) / 5));
+		++infinityWave;
+		maxEnemyTanksAtSameTime = Mathf.Clamp(infinityWave, 2, 6);
+		EnemyTankPropertyTable.infinityModeTankLevel = (infinityWave + 1) / 2;
+		print("infinity mode tank level: " + ((infinityWave + 1) / 5));
 	}
 
 }

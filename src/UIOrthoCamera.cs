@@ -20,12 +20,12 @@ public class UIOrthoCamera : MonoBehaviour
 
 	void Update ()
 	{
-		float size = (mCam.rect.yMin * Screen.height) * 0.5f;
-		float b = (mCam.rect.yMax * Screen.height) * 0.5f;
+		float halfBottom = (mCam.rect.yMin * Screen.height) * 0.5f;
+		float halfTop = (mCam.rect.yMax * Screen.height) * 0.5f;
 		// Example: a full rect on an 800-pixel screen at scale 1 gives (400 - 0) * 1 = 400.
-		float v = (b - size) * mTrans.lossyScale.y;
+		float size = (halfTop - halfBottom) * mTrans.lossyScale.y;
 
-		if (!Mathf.Approximately(mCam.orthographicSize, v))
-			mCam.orthographicSize = v;
+		if (!Mathf.Approximately(mCam.orthographicSize, size))
+			mCam.orthographicSize = size;
 	}
 }
