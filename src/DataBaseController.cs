@@ -540,9 +540,9 @@ public class DataBaseController
             SetExitSecond();
         }
 
-        var l = (int)(long.Parse(GetString(strLastOpenSecond)) / 10000000L);
-        var n = (int)(DateTime.UtcNow.Ticks / 10000000L);
-        return n - l;
+        var exitSecond = (int)(long.Parse(GetString(strLastOpenSecond)) / TimeSpan.TicksPerSecond);
+        var nowSecond = (int)(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond);
+        return nowSecond - exitSecond;
     }
 
     public static void SetDailyBonusContinuousLogDay(int index)

@@ -95,7 +95,7 @@ public class E3Missile : BaseTankShell
             else if (t < t4)
             {
                 float newT = t - t3;
-                float rotateT = 1.57079632675f - newT*speed/r;
+                float rotateT = HALF_PI - newT*speed/r;
                 float newH = Mathf.Sin(rotateT)*r;
                 float upHeight = targetH - r + newH;
                 float newF = r - Mathf.Cos(rotateT)*r;
@@ -157,7 +157,7 @@ public class E3Missile : BaseTankShell
         h1 = targetH - transform.position.y - speed*speed*0.5f/a - r;
         t1 = h1/speed + t0;
 
-        float oneQuarCycleTime = 3.1415927f*r*0.5f/speed;
+        float oneQuarCycleTime = Mathf.PI*r*0.5f/speed;
         t2 = oneQuarCycleTime + t1;
         t3 = (posDelt.magnitude - 2f*r)/speed + t2;
         t4 = t3 + oneQuarCycleTime;

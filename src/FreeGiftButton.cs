@@ -65,7 +65,6 @@ public class FreeGiftButton : MonoBehaviour
 
     void OnUpdateEnergyTimeRemain(float timeRemain)
     {
-        int timeInt = (int)timeRemain;
         timelabel.text = ConvertToStringTime(timeRemain);
     }
 
@@ -80,7 +79,7 @@ public class FreeGiftButton : MonoBehaviour
         else
         {
             int cubeCount = DataBaseController.GetCubeCount();
-            DataBaseController.SetCubeCount(cubeCount + 1);
+            DataBaseController.SetCubeCount(cubeCount + bonusCubeCount);
             SoundController.Singleton.getCubesSound.Play();
         }
     }

@@ -56,7 +56,7 @@ public class PurchaseUpGradeButton : BasePurchaseButton
 
 		int level = DataBaseController.GetTankPropertyLevel(tankType, tankproperty);
 
-		if (level == 7 && priceLabel != null)
+		if (level == TankWorldBase.TANKPTY_MAX_LEVEL && priceLabel != null)
 		{
 			priceLabel.text = "Max";
 		}

@@ -128,7 +128,7 @@ public class TankWorldLifeObject : TankWorldObject
 		if (de < 0) {
 			de = 0;
 		}
-		int damageNumberFinal = (int)(damageNumber * (1 - de / (float)(100 + de)));
+		int damageNumberFinal = (int)(damageNumber * (1 - de / (float)(ARMOR_BASE_VALUE + de)));
 
 		Health -= damageNumberFinal;
 

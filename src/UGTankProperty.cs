@@ -102,14 +102,14 @@ public class UGTankProperty : BasePlayTween
 	{
 		int bgWidth = gradeBarBack.width - (gradeBarBack.height - gradeBarFront.height);
 		
-		float toWidth = ((float)l/7) * bgWidth;
+		float toWidth = ((float)l/TankWorldBase.TANKPTY_MAX_LEVEL) * bgWidth;
 		
 		tweenWidth.from = gradeBarFront.width;
 		tweenWidth.to = (int)toWidth;
 		tweenWidth.ResetToBeginning();
 		
 		bgTweenWidth.from = gradeBarBg.width;
-		bgTweenWidth.to = (int)( (float)(l+1)/7 * bgWidth );
+		bgTweenWidth.to = (int)( (float)(l+1)/TankWorldBase.TANKPTY_MAX_LEVEL * bgWidth );
         
         //FIXBUG：防止（超过灰色槽导致超出范围）
         if (bgTweenWidth.to > bgWidth)
