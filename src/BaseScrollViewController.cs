@@ -124,22 +124,21 @@ public class BaseScrollViewController : BaseViewController {
         //transform point from uiroot to uicamera
         //and set the panel in contraint
 		UIPanel panel = uiScrollView.panel;
-        Vector3 point1 = -panel.cachedTransform.InverseTransformPoint(point);
+        Vector3 targetPos = -panel.cachedTransform.InverseTransformPoint(point);
         if(!uiScrollView.canMoveHorizontally){
-            point1.x = panel.cachedTransform.localPosition.x;
+            targetPos.x = panel.cachedTransform.localPosition.x;
         }
         if(!uiScrollView.canMoveVertically){
-            point1.y = panel.cachedTransform.localPosition.y;
+            targetPos.y = panel.cachedTransform.localPosition.y;
         }
 		
-		Vector3 pos1 = panel.transform.localPosition;
-		Vector3 pos2 = point1;
-		panel.transform.localPosition = pos2;
-		Vector3 delta = pos2 - pos1;
-		Vector2 cr = panel.clipOffset;
-		cr.x -= delta.x;
-		cr.y -= delta.y;
-		panel.clipOffset = cr;
+		Vector3 oldPos = panel.transform.localPosition;
+		panel.transform.localPosition = targetPos;
+		Vector3 delta = targetPos - oldPos;
+		Vector2 clipOffset = panel.clipOffset;
+		clipOffset.x -= delta.x;
+		clipOffset.y -= delta.y;
+		panel.clipOffset = clipOffset;
     }
 }
 

@@ -10,8 +10,7 @@ public class BaseScrollViewStaticItem : BaseScrollViewItem
     
     public override void InitWithIndex(int index){}
 
-    public override void CheckCloseToCenter(float i) {
-        float delta = i;
+    public override void CheckCloseToCenter(float delta) {
         foreach (var item in sps) {
             if (item == null) {
                 continue;

@@ -62,7 +62,7 @@ public class BaseTeachStep : TankWorldBase
 		}
 
         if (nextTeachStep != null) {
-            // CHANGED for advance mode
+            // for advance mode
             if (!nextTeachStep.activeSelf) {
                 nextTeachStep.SetActive (true);
             } else {

@@ -118,8 +118,7 @@ public class EnemyTankPropertyTable : TankWorldBase
     private void SetRandomSceneProperty()
     {
 
-        int level = 0;
-        level = randomModeTankLevel;
+        int level = randomModeTankLevel;
         if (level > 10)
         {
             level = 10;
@@ -158,8 +157,7 @@ public class EnemyTankPropertyTable : TankWorldBase
     /// </summary>
     private void SetInfinitySceneProperty()
     {
-        int level = 0;
-        level = infinityModeTankLevel;
+        int level = infinityModeTankLevel;
         if (level > 10)
         {
             level = 10;

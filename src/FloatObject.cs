@@ -117,7 +117,7 @@ public class FloatObject : TankWorldBase
 		colliders.Clear();
 		foreach(var com in comsArr)
 		{
-			if(com.isTrigger == true)
+			if(com.isTrigger)
 				continue;
 			colliders.Add(com);
 		}

@@ -46,7 +46,7 @@ public class GrowingNumber : TankWorldBase {
 		startGrowing = true;
 		startTime = Time.realtimeSinceStartup;
 
-		if ((float)number / (float)growDeltaNumber > maxDuration) {
+		if ((float)number / growDeltaNumber > maxDuration) {
 			targetGrowDeltaNumber = (int)(number / maxDuration);
 		} else {
 			targetGrowDeltaNumber = growDeltaNumber;

@@ -18,7 +18,7 @@ public class LaserTankShell : BaseTankShell
             {
                 RaycastHit hit;
                 Physics.BoxCast(transform.position, Vector3.one*0.1f, transform.forward, out hit, transform.rotation,
-                    float.PositiveInfinity, ~(int) IgnoreRaycastLayerMask);
+                    float.PositiveInfinity, ~IgnoreRaycastLayerMask);
 
                 float dis = Vector3.Distance(hit.point, transform.position);
                 lineRenderer.SetPosition(1, new Vector3(0, 0, dis));

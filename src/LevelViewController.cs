@@ -63,7 +63,7 @@ public class LevelViewController : BaseScrollViewController
 
         if (!TankWorldBase.IsVIP)
         {
-            if (energyView != null && energyView != null)
+            if (energyView != null)
             {
                 energyView.PlayTween(present);
             }   

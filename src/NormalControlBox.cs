@@ -5,7 +5,7 @@ public class NormalControlBox : PlayerTankEnterDetector
     protected override void OnPlayerTankEnter(SkillTankBody playerTankBody)
     {
         playerTankBody.ControlEffect = new NormalControlEffect();
-        GetComponentInChildren<Renderer>().enabled = false; ;
+        GetComponentInChildren<Renderer>().enabled = false;
         colliderCpnt.enabled = false;
         audioSource.Play();
         Destroy(gameObject, audioSource.clip.length);

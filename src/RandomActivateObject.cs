@@ -15,7 +15,7 @@ public class RandomActivateObject : MonoBehaviour {
 
 		int rIndex = Random.Range(0, childCount);
 		for (int i = 0; i < transform.childCount; ++i) {
-			transform.GetChild(i).gameObject.SetActive(i == rIndex ? true : false);
+			transform.GetChild(i).gameObject.SetActive(i == rIndex);
 		}
 	}
 }

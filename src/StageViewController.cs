@@ -69,7 +69,7 @@ public class StageViewController : BaseScrollViewController
 
         if (!TankWorldBase.IsVIP)
         {
-            if (energyView != null && energyView != null)
+            if (energyView != null)
             {
                 energyView.PlayTween(present);
             } 

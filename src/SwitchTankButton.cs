@@ -28,7 +28,7 @@ public class SwitchTankButton : CurrentTankChangeObserver
 			}
 		}
 		
-		TankType tankType = (TankType)(int)System.Enum.Parse(typeof(TankType), allTankType[currentTankIndex]);
+		TankType tankType = (TankType)System.Enum.Parse(typeof(TankType), allTankType[currentTankIndex]);
 		CurrentTank = tankType;
 	}
 	

@@ -343,7 +343,7 @@ public abstract class TankWorldBase : MonoBehaviour
                 GameObject cameraGO = GameObject.FindWithTag("UICamera");
                 if (cameraGO != null)
                 {
-                    uiCamera = cameraGO.GetComponent<Camera>() as Camera;
+                    uiCamera = cameraGO.GetComponent<Camera>();
                 }
             }
             return uiCamera;
@@ -644,8 +644,7 @@ public abstract class TankWorldBase : MonoBehaviour
         {
             if (tankTypeCount < 0)
             {
-                var GetTankTypeValue = System.Enum.GetNames(typeof(TankType));
-                tankTypeCount = GetTankTypeValue.Length;
+                tankTypeCount = System.Enum.GetNames(typeof(TankType)).Length;
             }
             return tankTypeCount;
         }
@@ -778,11 +777,11 @@ public abstract class TankWorldBase : MonoBehaviour
         return v;
     }
     //插值
-    public static int IntLerp(int from, int to, float index)
+    public static int IntLerp(int from, int to, float t)
     {
-        index = Mathf.Clamp01(index);
+        t = Mathf.Clamp01(t);
 
-        return (int)((to - from) * index) + from;
+        return (int)((to - from) * t) + from;
     }
 
     public delegate void VoidDelegate();
@@ -934,7 +933,7 @@ public abstract class TankWorldBase : MonoBehaviour
 
     }
 
-    public static long CurrentSystemSecond()
+    public static long CurrentSystemTicks()
     {
         return System.DateTime.UtcNow.Ticks;
     }

@@ -78,8 +78,7 @@ public class ValueController : MonoBehaviour
 		public static int GetPlayerTankHealth (TankType tankType, int i)
 		{
 				var po = (int)Mathf.Pow (2, i);
-				int h = 225 * po;
-				return h;
+				return 225 * po;
 		}
 
 		public static int GetPlayerTankArmor (TankType tankType, int i)
@@ -87,7 +86,7 @@ public class ValueController : MonoBehaviour
 				return 20 * i;
 		}
 
-		public static float GetPlayerTankSpeed (TankType TankType, int i)
+		public static float GetPlayerTankSpeed (TankType tankType, int i)
 		{
 				return  3.8f + 0.1f * i;
 		}
@@ -95,8 +94,7 @@ public class ValueController : MonoBehaviour
 		public static int GetPlayerTankDamage (TankType tankType, int i)
 		{
 				var po = (int)Mathf.Pow (2, i);
-				int damage = 100 * po;
-				return damage;
+				return 100 * po;
 		}
 
 		public static int GetPlayerTankArmorPierce (TankType tankType, int i)

@@ -184,11 +184,6 @@ namespace cn.sharesdk.unity3d
         /// </param>
         public abstract Hashtable GetAuthInfo (PlatformType platform);
 
-        /// <summary>
-        /// Unlike the other members it carries no documentation. It takes one bool and returns
-        /// nothing, so any effect lives entirely in the overriding class. Every concrete subclass
-        /// must override it along with the rest of the abstract members, or it will not compile.
-        /// </summary>
         public abstract void CloseSSOWhenAuthorize(bool open);
     }
 }
