@@ -15,7 +15,6 @@ public class OffsetChanger : MonoBehaviour
 
 		while((index =  text.IndexOf(key, i)) >= 0)
 		{
-			index = text.IndexOf(key, i);
 			int j = index + key.Length;
 			bool minus = text[j] == '-';
 			int number = minus ? 0 : text[j] - '0';
